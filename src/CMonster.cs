@@ -62,7 +62,7 @@ public class CMonster : MonoBehaviour
 
     public enum MONSTER_ANI_TYPE
     {
-        WALK, SKILL
+        WALK, SKILL, NOT_USED
     }
 
     public MONSTER_ANI_TYPE monsterAniType;
