@@ -1,17 +1,27 @@
-// The scenes: for each scene name the game loads, the root objects that its code finds by name, with the
-// components that start it (built from views where they hold wired fields). No Unity scene file is written.
+// The scenes: no Unity scene file is written. Each scene's root objects are views in
+// Resources/Scenes/<scene name>/ (one view per root, named after the root); the host instantiates
+// them when the game loads that scene. Scene names are matched without case ("menuScene" = "MenuScene").
 using System;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes
 {
 	public static void Build(string name)
 	{
-		switch (name.ToLowerInvariant())
+		string folder = Directory.GetDirectories(Path.Combine(Resources.Root, "Scenes"))
+			.FirstOrDefault(d => string.Equals(Path.GetFileName(d), name, StringComparison.OrdinalIgnoreCase));
+		if (folder == null)
 		{
-			default:
-				Debug.Log("[scene] no objects for " + name);
-				break;
+			Debug.LogError("no scene " + name);
+			return;
+		}
+		foreach (string file in Directory.GetFiles(folder, "*.json").OrderBy(f => f, StringComparer.Ordinal))
+		{
+			string root = Path.GetFileNameWithoutExtension(file);
+			GameObject view = (GameObject)Resources.Load("Scenes/" + Path.GetFileName(folder) + "/" + root, typeof(GameObject));
+			UnityEngine.Object.Instantiate(view).name = root;
 		}
 	}
 }

@@ -22,8 +22,8 @@ public static class MJCommonDefine
 	public static string API_SCHOOL = "school";
 
 	//웹 페이지
-	public static string UPDATE_URL = "https://game.forestapp.example/update";
-	public static string SCHOOL_DETAIL_URL = "https://game.forestapp.example/school";
+	public static string UPDATE_URL = "http://localhost/update";
+	public static string SCHOOL_DETAIL_URL = "http://localhost/school";
 
 	// PlayerPrefs keys. Each holds "True"/"False" (bool.ToString), and true means the setting is
 	// off; a missing key counts as on.

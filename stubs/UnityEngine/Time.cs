@@ -83,3 +83,15 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string m) { } }
 }
+
+namespace UnityEngine
+{
+	public static class SystemInfo
+	{
+		/// <summary>This machine's id (DEVICE_ID overrides it, so one machine can play several devices).</summary>
+		public static string deviceUniqueIdentifier
+		{
+			get { return System.Environment.GetEnvironmentVariable("DEVICE_ID") ?? System.Environment.MachineName; }
+		}
+	}
+}
