@@ -13,11 +13,14 @@ public class Player
 	public Player(string apiAddress)
 	{
 		EngineLoop.Reset();
+		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		MJCommonDefine.API_ADDR = apiAddress.EndsWith("/") ? apiAddress : apiAddress + "/";
 		EngineLoop.SceneBuilder = Scenes.Build;
 		Application.QuitHandler = () => Quit = true;
 		Application.LoadLevel(FirstScene);
-		EngineLoop.Step();
+		// the loading scene loads the bundle, then the intro opens
+		EngineLoop.Run(0.5f);
 	}
 
 	/// <summary>Runs one command line; unknown commands are reported, not thrown.</summary>

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// One stage icon of a stage list (MJCommonDefine.STAGE_PREFAB_PATH). CStageButton and
-/// CMessageDetailMgr fill it; the open or locked look and the episode marks are switched by them.
+/// CMessageDetailMgr fill it and switch the open or locked look and the episode marks. Tapping an
+/// open stage selects it, closes the list and opens the stage guide; a locked stage only says so.
 /// </summary>
 public class CStageListIconMgr : MonoBehaviour {
 
@@ -21,4 +22,18 @@ public class CStageListIconMgr : MonoBehaviour {
 	public GameObject episode1;
 	public GameObject episode2;
 	public GameObject episode3;
+
+	void OnClick() {
+		if(!stageOpen) {
+			CErrorPage.PopUp(Localization.Get("menu_stagelist_lock"), "Default", this);
+			return;
+		}
+		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
+		userInfo.setStageSelect(stageId);
+		Destroy(stageList);
+
+		GameObject.Find("View Mgr").SendMessage("ViewStageGuide");
+		CStageGuideMgr guideMgr = GameObject.Find("UI Root").transform.FindChild("Stage Guide").GetComponent<CStageGuideMgr>();
+		guideMgr.setStageGuide(stageId, userInfo.getStageGrade(stageId), userInfo.getStageEpisode(stageId));
+	}
 }

@@ -21,7 +21,6 @@ public sealed class Session : IDisposable
 		PlayerPrefs.FilePath = prefs;
 		CErrorPage.isOpenPopup = false;
 		Player = new Player(Server.BaseUrl);
-		Run("wait 0.5");
 	}
 
 	public void Run(params string[] lines) { foreach (string line in lines) Player.Execute(line); }

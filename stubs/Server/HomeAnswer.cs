@@ -33,7 +33,8 @@ public partial class GameServer
 		user["school_code"] = u.schoolCode;
 		user["school_name"] = u.schoolName;
 		user["school_past_ranking"] = u.schoolPastRanking.ToString();
-		user["ranking"] = u.ranking.ToString();
+		// 1-based rank of the best endless score among the users.
+		user["ranking"] = (UserRanking(u) + 1).ToString();
 		user["infinite_score"] = u.infiniteScore.ToString();
 		foreach (KeyValuePair<string, object> p in catalog.Section("school")) user[p.Key] = p.Value;
 
@@ -49,7 +50,7 @@ public partial class GameServer
 	// The catalogue's hero with hero_buy / hero_select and each skill at the user's level.
 	static Dictionary<string, object> HeroAnswer(Dictionary<string, object> h, UserHero uh)
 	{
-		Dictionary<string, object> hero = h.Where(p => p.Key != "owned" && !skillKeys.Contains(p.Key)).ToDictionary(p => p.Key, p => Catalog.Copy(p.Value));
+		Dictionary<string, object> hero = h.Where(p => p.Key != "owned" && p.Key != "unlock_stages" && !skillKeys.Contains(p.Key)).ToDictionary(p => p.Key, p => Catalog.Copy(p.Value));
 		hero["hero_buy"] = uh.buy;
 		hero["hero_select"] = uh.select;
 		Dictionary<string, object> basic = (Dictionary<string, object>)((Dictionary<string, object>)h["hero_default_skill"])["attack"];

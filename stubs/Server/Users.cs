@@ -13,13 +13,18 @@ public class User
 	// tutorialDone: the tutorial stage (catalogue "tutorial_stage") has been won; home sends "prologue" = !tutorialDone.
 	public bool tutorialDone, heroIcon, forestIcon, messageIcon, withdrawn;
 	public string schoolCode = "", schoolName = "";
-	public int schoolPastRanking, ranking, infiniteScore;
+	// schoolPastRanking: the school's 0-based rank when the user last saw it (certification, schoollist); infiniteScore: best endless score.
+	public int schoolPastRanking, infiniteScore;
+	public bool schoolRewarded;
 	public DateTime lastAccess;
 	// By hero id ("1".."6") and by stage id.
 	public Dictionary<string, UserHero> heroes = new Dictionary<string, UserHero>();
 	public Dictionary<string, UserStage> stages = new Dictionary<string, UserStage>();
 	// Each message is sent as it is kept: message_id, status ("Y" new, "R" read), type, title, message, ...
 	public List<Dictionary<string, object>> messages = new List<Dictionary<string, object>>();
+	// The desc of each one-time reward given (rewardjewelry), and each jewel purchase kept (buyjewelry).
+	public HashSet<string> rewards = new HashSet<string>();
+	public List<Dictionary<string, object>> purchases = new List<Dictionary<string, object>>();
 }
 
 public class UserHero
@@ -38,7 +43,7 @@ public class UserStage
 public partial class GameServer
 {
 	public readonly List<User> users = new List<User>();
-	int nextUserId = 1;
+	int nextUserId = 1, nextMessageId = 1;
 
 	// The user with this id, or null when there is none or it has left.
 	public User FindUser(string id)
@@ -61,8 +66,22 @@ public partial class GameServer
 			u.heroes[(string)h["hero_id"]] = uh;
 		}
 		foreach (Dictionary<string, object> s in catalog.Stages) u.stages[(string)s["stage_id"]] = new UserStage();
+		AddMessage(u, catalog.Section("welcome_message"));
 		users.Add(u);
 		return u;
+	}
+
+	// Keeps a new ("Y") message: the catalogue's fields, a fresh message_id, and 30 days from now.
+	void AddMessage(User u, Dictionary<string, object> fields)
+	{
+		Dictionary<string, object> m = new Dictionary<string, object>();
+		foreach (string k in new[] { "type", "title", "message", "tree_name", "main_image", "post_image", "btn_type1", "btn_type2", "btn_message" })
+			m[k] = fields.TryGetValue(k, out object v) ? v : "";
+		m["message_id"] = (nextMessageId++).ToString();
+		m["status"] = "Y";
+		m["start_date"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		m["end_date"] = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss");
+		u.messages.Add(m);
 	}
 
 	static string Hash(string pw)
