@@ -117,36 +117,52 @@ namespace UnityEngine
 			return copy;
 		}
 
+		static readonly object skip = new object();
+
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
 			if (from is Behaviour b) ((Behaviour)to).enabledValue = b.enabled;
 			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+				CopyDeclared(t, from, to, map, t.Assembly != typeof(Object).Assembly);
+		}
+
+		// Only what Unity serializes is copied: public or [SerializeField] fields of serializable types;
+		// the stand-ins' own widgets keep all their state.
+		static void CopyDeclared(Type t, object from, object to, Dictionary<Object, Object> map, bool serializedOnly)
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
-					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && f.DeclaringType.Assembly != typeof(Object).Assembly) continue;
-					f.SetValue(to, Remap(f.GetValue(from), map));
-				}
+				if (f.IsNotSerialized || f.IsInitOnly) continue;
+				if (serializedOnly && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+				object value = Remap(f.GetValue(from), map);
+				if (value != skip) f.SetValue(to, value);
 			}
 		}
 
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
+			if (value == null || value is string || value.GetType().IsValueType) return value;
 			if (value is Object o) return map.TryGetValue(o, out Object mapped) ? mapped : o;
+			Type type = value.GetType();
 			if (value is Array array)
 			{
 				Array copy = (Array)array.Clone();
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
 				return copy;
 			}
-			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
-				IList copy = (IList)Activator.CreateInstance(value.GetType());
-				foreach (object item in list) copy.Add(Remap(item, map));
+				IList copy = (IList)Activator.CreateInstance(type);
+				foreach (object item in (IList)value) copy.Add(Remap(item, map));
 				return copy;
 			}
-			return value;
+			if (type.IsSerializable && !(type.Namespace ?? "").StartsWith("System") && !typeof(Delegate).IsAssignableFrom(type))
+			{
+				object copy = Activator.CreateInstance(type, true);
+				for (Type t = type; t != null && t != typeof(object); t = t.BaseType) CopyDeclared(t, value, copy, map, false);
+				return copy;
+			}
+			return skip;
 		}
 	}
 }
