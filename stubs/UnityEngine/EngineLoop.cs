@@ -35,6 +35,8 @@ namespace UnityEngine
 			scene.Clear();
 			destroyQueue.Clear();
 			pendingLevel = null;
+			HoldWake = false;
+			held.Clear();
 			Time.Reset();
 			Input.Reset();
 		}
@@ -50,7 +52,18 @@ namespace UnityEngine
 		{
 			List<GameObject> added = Tree(root).Where(g => !g.inScene).ToList();
 			foreach (GameObject g in added) { g.inScene = true; scene.Add(g); }
+			if (HoldWake) { held.AddRange(added); return; }
 			foreach (GameObject g in added) if (g.activeInHierarchy) Wake(g);
+		}
+
+		/// <summary>While set, new objects wait for ReleaseWake before Awake, so all of a scene's roots exist first (as in Unity).</summary>
+		public static bool HoldWake;
+		static readonly List<GameObject> held = new List<GameObject>();
+		public static void ReleaseWake()
+		{
+			HoldWake = false;
+			foreach (GameObject g in held.ToArray()) if (!g.destroyed && g.activeInHierarchy) Wake(g);
+			held.Clear();
 		}
 
 		static void Wake(GameObject g)
