@@ -78,6 +78,7 @@ public class CGameLevel : MonoBehaviour {
 	{
 		for(waveId = 1; waveId <= waveCount; waveId++) {
 			CWaveInfo waveInfo = waveInfoLoader.waveMap[waveId.ToString()];
+			skipWaveDelay = false;
 
 			if(waveInfo.IsWavePresentation()) {
 				yield return new WaitForSeconds(waveInfo.showTime);
@@ -103,8 +104,7 @@ public class CGameLevel : MonoBehaviour {
 				}
 			}
 
-			// 다음 웨이브까지 대기, NextWaveStart로 건너뛸 수 있음
-			skipWaveDelay = false;
+			// 다음 웨이브까지 대기, 이 웨이브 중에 부른 NextWaveStart로도 건너뛴다
 			float waitEnd = Time.time + waveInfo.nextDelayTime;
 			while(waveId < waveCount && Time.time < waitEnd && !skipWaveDelay) {
 				yield return null;
