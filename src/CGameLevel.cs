@@ -38,12 +38,24 @@ public class CGameLevel : MonoBehaviour {
 		startButton = GameObject.Find("Anchor-StartButton");
 
 		waveCount = waveInfoLoader.waveCount;
+		// 이 스테이지 난이도의 미션: 변종 몬스터와 동물이 나올 차례를 정한다
+		if(stageInfo.userInfo != null && !stageInfo.isInfinityMode) {
+			missionInfo.InitMissionInfo(CMissionMgr.getMissionDic(stageInfo.stageId, stageInfo.stageLevel, true), waveInfoLoader.totalAppearMonsterCount);
+		}
 		waveId = 0;
 		CStageInfo.isGameStated = false;
 		Time.timeScale = 1;
 
 		GetComponent<CHeroFactory>().CreateHero();
+		StartCoroutine(CreateSkillButtons());
 		GameObject.Find("GameStageInfo").SendMessage("StartTutorial", SendMessageOptions.DontRequireReceiver);
+	}
+
+	// 영웅의 Start(stageInfo 설정)가 끝난 다음 프레임에 스킬 버튼을 만든다
+	IEnumerator CreateSkillButtons()
+	{
+		yield return null;
+		GetComponent<CHeroFactory>().GetHeroObject().GetComponent<CHero>().CreateSkillButtons();
 	}
 
 	// 시작 버튼: 게이트를 열고, 이미 시작했으면 다음 웨이브를 바로 시작
@@ -175,6 +187,12 @@ public class CGameLevel : MonoBehaviour {
 		}
 		isGameEnd = true;
 		StopAllCoroutines();
+
+		// 무한 모드는 끝 게이트가 점수를 보내고 결과 화면을 연다 (CGateAnimation)
+		if(stageInfo.isInfinityMode) {
+			Instantiate(Resources.Load(CCommonDefine.GATE_END_PREFAB_PATH), new Vector3(0, 0, 0), Quaternion.identity);
+			return;
+		}
 
 		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 		string stage_id = stageInfo.stageId;

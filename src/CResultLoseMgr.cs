@@ -73,7 +73,7 @@ public class CResultLoseMgr : MonoBehaviour {
 		if (PlayerPrefs.GetString ("NaviBonus") == "True") {
 
 			BonusReward.text = ((int)(rewardBean * 0.05f)).ToString ();
-			rewardBean = (int)(rewardBean * 1.05f);
+			rewardBean = (int)(rewardBean * 1.05);
 		}
 
 		// The bonus must already be added here, because this reports the final reward.

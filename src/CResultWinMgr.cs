@@ -116,7 +116,7 @@ public class CResultWinMgr : MonoBehaviour {
 		if (PlayerPrefs.GetString ("NaviBonus") == "True") {
 						
 						BonusReward.text = ((int)(rewardBean  * 0.05f)).ToString();
-						rewardBean = (int)(rewardBean * 1.05f);
+						rewardBean = (int)(rewardBean * 1.05);
 				}
 		
 		userInfo.updateGameResult(this, stage_id, get_star, rewardBean, stage_id, true, userInfo.getStageLevel(), isAutoGameUser);

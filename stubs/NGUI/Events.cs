@@ -64,6 +64,8 @@ public abstract class UITweener : MonoBehaviour
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public float duration = 1f;
 	public float delay;
+	public GameObject eventReceiver;	// the older NGUI finish call: SendMessage(callWhenFinished, tween) to eventReceiver
+	public string callWhenFinished;
 	[NonSerialized] public bool forward = true;
 
 	protected abstract void Apply(bool atEnd);
@@ -85,6 +87,7 @@ public abstract class UITweener : MonoBehaviour
 		Apply(forward);
 		enabled = false;
 		EventDelegate.Execute(onFinished);
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 }
 

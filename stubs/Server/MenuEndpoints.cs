@@ -187,7 +187,7 @@ public partial class GameServer
 	}
 
 	// POST userid, stage, star, seed, episode, result ("win"/"lose"), stagelevel, gamelevel, name, male
-	//  -> {"error": {error_code, count}}. Keeps the best star count (grade) and the episode, adds the seeds; a win plants
+	//  (the tutorial stage has no episode: 0) -> {"error": {error_code, count}}. Keeps the best star count (grade) and the episode, adds the seeds; a win plants
 	// the stage's tree (the tutorial stage instead marks the tutorial done); a lose counts. count: the user's trees in that forest.
 	[Endpoint("gameResult")]
 	Dictionary<string, object> GameResult(Request r)
@@ -198,7 +198,7 @@ public partial class GameServer
 		int star = 0, seed = 0, episode = 1;
 		string code = u == null ? "300"
 			: !tutorial && !u.stages.TryGetValue(r["stage"], out us) || r["result"] != "win" && r["result"] != "lose"
-				|| !Int(r, "star", out star) || star < 0 || star > 5 || !Int(r, "episode", out episode) || episode < 1 || episode > 3
+				|| !Int(r, "star", out star) || star < 0 || star > 5 || !Int(r, "episode", out episode) || episode < (tutorial ? 0 : 1) || episode > 3
 				|| !Int(r, "seed", out seed) || seed < 0 || seed > MaxReward(r["stage"]) ? "400" : "000";
 		if (code == "000")
 		{
@@ -225,12 +225,13 @@ public partial class GameServer
 		us.treeName = "";
 	}
 
-	// Twice the stage's best gold (the game adds game-level and bonus shares); the tutorial pays tutorial_reward.
+	// The most the game pays: the stage's best gold at hard (x1.5) plus the first-clear bonus (500), with the
+	// navigation bonus (x1.05); the tutorial pays tutorial_reward.
 	int MaxReward(string stage)
 	{
 		if (stage == catalog.Text("tutorial_stage")) return 2 * int.Parse(catalog.Text("tutorial_reward"));
 		Dictionary<string, object> s = catalog.Stages.First(x => (string)x["stage_id"] == stage);
-		return 2 * new[] { "gold_beginner", "gold_expert", "gold_master" }.Max(k => int.Parse((string)s[k]));
+		return (int)((new[] { "gold_beginner", "gold_expert", "gold_master" }.Max(k => int.Parse((string)s[k])) * 1.5 + 500) * 1.05);
 	}
 
 	// The catalogue hero named "HEROn", or null.
