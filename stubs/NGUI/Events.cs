@@ -30,11 +30,10 @@ public class UIButton : MonoBehaviour
 {
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	public string normalSprite = "";
-	public bool isEnabled = true;
 
 	void OnClick()
 	{
-		if (isEnabled) EventDelegate.Execute(onClick);
+		EventDelegate.Execute(onClick);
 	}
 }
 
@@ -42,14 +41,12 @@ public class UIButtonMessage : MonoBehaviour
 {
 	public GameObject target;
 	public string functionName;
-	public bool includeChildren;
 
 	void OnClick()
 	{
 		GameObject go = target != null ? target : gameObject;
 		if (string.IsNullOrEmpty(functionName)) return;
-		if (includeChildren) go.BroadcastMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
-		else go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 	}
 }
 
@@ -78,7 +75,6 @@ public abstract class UITweener : MonoBehaviour
 	}
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
-	public void ResetToBeginning() { Apply(!forward); }
 
 	void Update() { Finish(); }
 
@@ -121,14 +117,13 @@ public class UIPlayTween : MonoBehaviour
 	public GameObject tweenTarget;
 	public AnimationOrTween.Direction playDirection = AnimationOrTween.Direction.Forward;
 	public AnimationOrTween.DisableCondition disableWhenFinished = AnimationOrTween.DisableCondition.DoNotDisable;
-	public bool includeChildren;
 
 	/// <summary>Plays the target's tweens in playDirection (reversed when forward is false).</summary>
 	public void Play(bool forward)
 	{
 		GameObject go = tweenTarget != null ? tweenTarget : gameObject;
 		bool playForward = forward == (playDirection != AnimationOrTween.Direction.Reverse);
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
+		UITweener[] tweens = go.GetComponents<UITweener>();
 		bool disable = (int)disableWhenFinished == (playForward ? 1 : -1);
 		foreach (UITweener tw in tweens)
 		{

@@ -84,7 +84,6 @@ public class UIToggle : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool hideInactive = true;
 

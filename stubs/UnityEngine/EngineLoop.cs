@@ -262,7 +262,6 @@ namespace UnityEngine
 					if (!root.keepOnLoad) DestroyNow(root);
 				destroyQueue.RemoveAll(p => p.Key.destroyed);
 				Application.loadedLevelName = level;
-				Time.LevelLoaded();
 				Debug.Log("[scene] " + level);
 				SceneBuilder?.Invoke(level);
 			}

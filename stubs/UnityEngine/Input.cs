@@ -27,8 +27,6 @@ namespace UnityEngine
 		public static int touchCount { get { return current.Count; } }
 		public static Touch GetTouch(int index) { return current[index]; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && current.Count > 0; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 
 		/// <summary>A press and release at a screen point, seen in the next frame.</summary>

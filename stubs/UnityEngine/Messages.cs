@@ -70,12 +70,5 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
-
-		public static void Broadcast(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
-		{
-			Send(go, name, value, hasValue, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in go.transform.children.ToArray())
-				if (child.gameObject.activeInHierarchy) Broadcast(child.gameObject, name, value, hasValue, SendMessageOptions.DontRequireReceiver);
-		}
 	}
 }

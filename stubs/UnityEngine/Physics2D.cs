@@ -44,7 +44,6 @@ namespace UnityEngine
 
 	public class Rigidbody2D : Component
 	{
-		public bool isKinematic { get; set; }
 		public Vector2 velocity { get; set; }
 	}
 
@@ -59,7 +58,6 @@ namespace UnityEngine
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Monster", "NotAttackRoad" };
 		public static int NameToLayer(string layerName) { return names.IndexOf(layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
 	}
 
 	public static class Physics2D

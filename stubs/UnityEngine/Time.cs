@@ -6,26 +6,18 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		static float levelStart;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - levelStart; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
 
 		internal static void Advance(float frame)
 		{
 			frameCount++;
-			unscaledDeltaTime = frame;
-			realtimeSinceStartup += frame;
 			deltaTime = frame * timeScale;
 			time += deltaTime;
 		}
-		internal static void LevelLoaded() { levelStart = time; }
-		internal static void Reset() { time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = levelStart = 0f; timeScale = 1f; frameCount = 0; }
+		internal static void Reset() { time = deltaTime = 0f; timeScale = 1f; frameCount = 0; }
 	}
 
 	public static class Debug
@@ -47,7 +39,6 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.Korean; } }
-		public static bool isEditor { get { return false; } }
 		public static void LoadLevel(string name) { EngineLoop.pendingLevel = name; }
 		public static void OpenURL(string url) { Debug.Log("[open url] " + url); }
 		public static void Quit() { Debug.Log("[quit]"); QuitHandler?.Invoke(); }
@@ -66,7 +57,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random(1);
-		public static void InitState(int seed) { rng = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static float value { get { return (float)rng.NextDouble(); } }

@@ -54,9 +54,7 @@ namespace UnityEngine
 		public bool isDone { get { return task.IsCompleted; } }
 		public string error { get { return isDone ? failure : null; } }
 		public string text { get { return isDone ? body : ""; } }
-		public byte[] bytes { get { return isDone ? data : new byte[0]; } }
 		public float progress { get { return isDone ? 1f : 0f; } }
-		public Texture2D texture { get { return new Texture2D { name = url }; } }
 		public void Dispose() { }
 
 		internal static void WaitForPending()
