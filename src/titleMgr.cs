@@ -230,6 +230,7 @@ public class titleMgr : MonoBehaviour {
 		hero.heroLockPrice = h["hero_lock_price"].ToString();
 		hero.heroBuy = (bool)h["hero_buy"];
 		hero.heroSelect = (bool)h["hero_select"];
+		hero.heroVector = new Vector3(number(h, "hero_x"), number(h, "hero_y"), 0);
 		hero.heroDefaultSkill = parseSkill((Dictionary<string, object>)h["hero_default_skill"]);
 		hero.heroSkill1 = parseSkill((Dictionary<string, object>)h["hero_skill1"]);
 		hero.heroSkill2 = parseSkill((Dictionary<string, object>)h["hero_skill2"]);
