@@ -2,6 +2,7 @@
 // (tap, touch, drag, gui, send, type, key escape, wait, show, quit) against the engine stand-in.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using UnityEngine;
 
@@ -63,12 +64,31 @@ public class Player
 		return values;
 	}
 
-	/// <summary>An active object by path from a root ("UI Root/Panel/Button") or by name.</summary>
+	/// <summary>An active object by path from a root ("UI Root/Panel/Button") or by name; "Name#2" is the
+	/// second active object of that name at that place, for objects that share a name.</summary>
 	public static GameObject Find(string path)
 	{
-		GameObject go = GameObject.Find(path);
+		GameObject go = Lookup(path);
 		if (go == null) Console.WriteLine("no active object: " + path);
 		return go;
+	}
+
+	static GameObject Lookup(string path)
+	{
+		if (!path.Contains("#")) return GameObject.Find(path);
+		string[] parts = path.Split('/');
+		System.Collections.Generic.IEnumerable<Transform> level = UnityEngine.Object.FindObjectsOfType<GameObject>().Where(g => g.transform.parent == null).Select(g => g.transform);
+		Transform found = null;
+		foreach (string part in parts)
+		{
+			int hash = part.LastIndexOf('#');
+			string name = hash < 0 ? part : part.Substring(0, hash);
+			int index = hash < 0 ? 1 : int.Parse(part.Substring(hash + 1));
+			found = level.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(index - 1).FirstOrDefault();
+			if (found == null) return null;
+			level = found.Cast<Transform>();
+		}
+		return found.gameObject;
 	}
 
 	void Tap(string path)
@@ -87,7 +107,7 @@ public class Player
 		string[] words = rest.Split(' ');
 		for (int n = words.Length - 1; n >= 1; n--)
 		{
-			GameObject go = GameObject.Find(string.Join(" ", words, 0, n));
+			GameObject go = Lookup(string.Join(" ", words, 0, n));
 			if (go == null) continue;
 			string method = words[n];
 			if (n + 1 < words.Length) go.SendMessage(method, string.Join(" ", words, n + 1, words.Length - n - 1));
@@ -104,7 +124,7 @@ public class Player
 		string[] words = rest.Split(' ');
 		for (int n = words.Length; n >= 1; n--)
 		{
-			GameObject go = GameObject.Find(string.Join(" ", words, 0, n));
+			GameObject go = Lookup(string.Join(" ", words, 0, n));
 			UIInput input = go != null ? go.GetComponent<UIInput>() : null;
 			if (input == null) continue;
 			input.value = string.Join(" ", words, n, words.Length - n);
