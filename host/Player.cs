@@ -95,6 +95,8 @@ public class Player
 	{
 		GameObject go = Find(path.Trim());
 		if (go == null) return;
+		go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		go.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
 		EngineLoop.Step();

@@ -99,7 +99,9 @@ public class TutorialTests
 			Assert.Equal("START_TUTORIAL_REDWOODSKILL_MSG_2", Text(Dialogue + "Text"));
 			s.Run("tap " + Dialogue + "Next", "wait 0.1");
 			Assert.NotNull(Session.Find(Skills + "Skill2Button(Clone)/NGUIBottomArrow(Clone)"));
-			s.Run("tap " + Skills + "Skill2Button(Clone)/TrapBuild", "touch 820 432", "wait 0.1");
+			s.Run("tap " + Skills + "Skill2Button(Clone)/TrapBuild");
+			Assert.Equal("START_TUTORIAL_REDWOODSKILL2_TEXT_2", Text("TutorialText(Clone)/TextPopup/Label"));
+			s.Run("touch 820 432", "wait 0.1");
 			Assert.Equal(CTutorialManager.TUTORIAL_STATE.ADD_HOTOTO, State());
 
 			// another build: 1000 leaves, arrows over the two empty spots

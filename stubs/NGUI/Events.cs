@@ -1,5 +1,6 @@
-// Stand-in for NGUI's buttons, event delegates and tweens. A tap sends "OnClick" to the object (as NGUI's
-// camera does); UIButton runs its onClick delegates, UIButtonMessage sends its function to its target.
+// Stand-in for NGUI's buttons, event delegates and tweens. A tap sends OnPress(true), OnPress(false) and
+// OnClick to the object (as NGUI's camera does); UIButton runs its onClick delegates, UIButtonMessage
+// sends its function to its target on its trigger.
 // A tween jumps to its end value on its next Update and then runs its onFinished delegates.
 using System;
 using System.Collections.Generic;
@@ -39,10 +40,16 @@ public class UIButton : MonoBehaviour
 
 public class UIButtonMessage : MonoBehaviour
 {
+	public enum Trigger { OnClick, OnPress }
+
 	public GameObject target;
 	public string functionName;
+	public Trigger trigger = Trigger.OnClick;
 
-	void OnClick()
+	void OnClick() { if (trigger == Trigger.OnClick) Send(); }
+	void OnPress(bool isPressed) { if (isPressed && trigger == Trigger.OnPress) Send(); }
+
+	void Send()
 	{
 		GameObject go = target != null ? target : gameObject;
 		if (string.IsNullOrEmpty(functionName)) return;
