@@ -30,7 +30,6 @@ namespace GooglePlayGames
 		static PlayGamesPlatform instance;
 		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 
-		public static bool DebugLogEnabled { get; set; }
 		public static PlayGamesPlatform Instance { get { return instance ?? (instance = new PlayGamesPlatform()); } }
 		public static PlayGamesPlatform Activate() { Social.Active = Instance; return Instance; }
 
@@ -47,6 +46,5 @@ namespace GooglePlayGames
 			callback?.Invoke(user.authenticated);
 		}
 		public void ShowAchievementsUI() { Debug.Log("[play games] achievements"); }
-		public void ShowLeaderboardUI() { Debug.Log("[play games] leaderboard"); }
 	}
 }

@@ -35,10 +35,7 @@ public class UI2DSprite : UIWidget
 	public Sprite sprite2D;
 }
 
-public class UITexture : UIWidget
-{
-	public Texture mainTexture;
-}
+public class UITexture : UIWidget { }
 
 public class UIPanel : UIRect
 {
@@ -84,17 +81,15 @@ public class UIToggle : MonoBehaviour
 
 public class UIGrid : MonoBehaviour
 {
-	public float cellHeight = 200f;
-	public bool hideInactive = true;
 
 	/// <summary>Lays the children out in one column, in name order, as a sorted grid does.</summary>
 	public void Reposition()
 	{
 		List<Transform> list = new List<Transform>();
 		foreach (Transform child in transform)
-			if (!hideInactive || child.gameObject.activeSelf) list.Add(child);
+			if (child.gameObject.activeSelf) list.Add(child);
 		list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		for (int i = 0; i < list.Count; i++) list[i].localPosition = new Vector3(0f, -cellHeight * i, list[i].localPosition.z);
+		for (int i = 0; i < list.Count; i++) list[i].localPosition = new Vector3(0f, -200f * i, list[i].localPosition.z);
 	}
 }
 

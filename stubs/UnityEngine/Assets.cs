@@ -1,4 +1,4 @@
-// Stand-in for Unity's assets and the components that only hold them: TextAsset, Sprite, Texture,
+// Stand-in for Unity's assets and the components that only hold them: TextAsset, Sprite,
 // Material, AudioClip (blank placeholders for the missing art), Animator (parameters and state name only,
 // no clips), AudioSource, renderers and the orthographic Camera.
 using System;
@@ -12,17 +12,9 @@ namespace UnityEngine
 		public override string ToString() { return text; }
 	}
 
-	public class Texture : Object
-	{
-		public int width { get; set; } = 64;
-		public int height { get; set; } = 64;
-	}
-	public class Texture2D : Texture { }
-
 	public class Sprite : Object
 	{
 		public Rect rect { get; internal set; } = new Rect(0, 0, 100, 100);
-		public Texture2D texture { get; internal set; }
 	}
 
 	public class Material : Object

@@ -18,7 +18,6 @@ namespace UnityEngine.SocialPlatforms
 		void ReportProgress(string achievementID, double progress, Action<bool> callback);
 		void ReportScore(long score, string board, Action<bool> callback);
 		void ShowAchievementsUI();
-		void ShowLeaderboardUI();
 	}
 }
 
@@ -33,6 +32,5 @@ namespace UnityEngine
 		public static void ReportProgress(string id, double progress, Action<bool> callback) { Active?.ReportProgress(id, progress, callback); }
 		public static void ReportScore(long score, string board, Action<bool> callback) { Active?.ReportScore(score, board, callback); }
 		public static void ShowAchievementsUI() { if (Active != null) Active.ShowAchievementsUI(); else Debug.Log("[social] achievements"); }
-		public static void ShowLeaderboardUI() { if (Active != null) Active.ShowLeaderboardUI(); else Debug.Log("[social] leaderboard"); }
 	}
 }
