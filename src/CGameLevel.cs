@@ -196,6 +196,8 @@ public class CGameLevel : MonoBehaviour {
 
 		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 		string stage_id = stageInfo.stageId;
+		// 이번 전투의 미션 결과를 남긴다
+		userInfo.setStageMissionLevel(stage_id, stageInfo.stageLevel, missionInfo.MissionResult());
 		int userStar = userInfo.getStageGrade(stage_id);
 		int get_star = userStar;
 		if(is_win) {

@@ -1432,14 +1432,23 @@ public class UserInfo : MonoBehaviour {
 	public string getStageMissionLevel(string stage_id, string stage_level) {
 		
 		string missionLevel = "1-X-X-O"; //default mission level
+		missionLevel = PlayerPrefs.GetString("MISSION" + getUserId() + "-" + stage_id + "-" + stage_level, missionLevel);
 		
 		return missionLevel;
 	}
 	
 	public void setStageMissionLevelStr(string stage_id, string stage_level, string stage_mission_level) {
+		PlayerPrefs.SetString("MISSION" + getUserId() + "-" + stage_id + "-" + stage_level, stage_mission_level);
+		PlayerPrefs.Save();
 	}
 	
+	// 미션 레벨은 그대로 두고, 미션 순서대로 완료(O)/미완료(X)를 남긴다
 	public void setStageMissionLevel(string stage_id, string stage_level, Dictionary<string, object> mission) {
+		string missionLevel = getStageMissionLevel(stage_id, stage_level).Split('-')[0];
+		foreach(KeyValuePair<string, object> one in mission) {
+			missionLevel += bool.Parse(((Dictionary<string, object>)one.Value)["complated"].ToString()) ? "-O" : "-X";
+		}
+		setStageMissionLevelStr(stage_id, stage_level, missionLevel);
 	}
 	
 	public void setStageLevel(string stage_level) {

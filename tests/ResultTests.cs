@@ -82,6 +82,50 @@ public class ResultTests
 		}
 	}
 
+	// The battle scores its missions at the end and keeps them: three tree people built, then the mutation monsters killed
+	// in the next battle; all three done lead to the registration, and the next battle starts the next mission level.
+	[Fact]
+	public void MissionsAreScoredAtTheEndAndKeptForTheNextBattle()
+	{
+		using (Session s = new Session())
+		{
+			EnterStage(s, "1");
+			for (int i = 1; i <= 3; i++)
+				s.Run("tap GameObjects/TreePeoplePosition(Clone)#" + i, "tap TreePeopleCreateMenu(Clone)/Frame/IndianBoyMenuItem(Clone)",
+					"tap TreePeopleCreateMenu(Clone)/Frame/IndianBoyMenuItem(Clone)");
+			End(s, false);
+			s.Run("tap UI Root/ResultLose(Clone)/Result/Mission", "wait 0.1");
+			Assert.Equal("gui_play_mission_1_disable", Session.Get<UISprite>("Mission(Clone)/Mission1").spriteName);
+			Assert.Equal("gui_play_mission_2", Session.Get<UISprite>("Mission(Clone)/Mission2").spriteName);
+			Assert.Null(Session.Find("Mission(Clone)/After/Win"));
+			s.Run("tap Mission(Clone)/After/Lose/Play Again", "tap Error(Clone)/Stage/Stage1", "wait 0.1");
+
+			// the next battle keeps mission 2 and kills both mutation monsters
+			s.Run("tap UI Root/Anchor-StartButton/StartButton", "send StartGate(Clone)/Gate GateStartAnimationEvent",
+				"tap TutorialDialogue(Clone)/Dialogue/Next", "tap TutorialDialogue(Clone)/Dialogue/Next");
+			CMissionInfo missionInfo = Session.Get<CMissionInfo>("GameDatas");
+			CMonsterFactory monsters = Session.Get<CMonsterFactory>("GameModules");
+			CAttackInfo kill = new CAttackInfo(Session.Get<CStageInfo>("GameStageInfo").stageHeroInfo.baseAttackInfo);
+			kill.damageValue = 1000f;
+			for (int n = 1; missionInfo.mutationMonsterDieCount < 2; n++)
+			{
+				if (!missionInfo.IsMutationMonster(n)) continue;
+				while (monsters.FindMonster("monster-" + n) == null) s.Run("wait 0.25");
+				monsters.FindMonster("monster-" + n).GetComponent<CMonster>().HitMonster(kill);
+			}
+			End(s, false);
+			s.Run("tap UI Root/ResultLose(Clone)/Result/Mission", "wait 0.1");
+			Assert.Equal("gui_play_mission_1", Session.Get<UISprite>("Mission(Clone)/Mission1").spriteName);
+			Assert.Equal("gui_play_mission_2", Session.Get<UISprite>("Mission(Clone)/Mission2").spriteName);
+			s.Run("tap Mission(Clone)/After/Win/OK", "wait 0.1");
+			Assert.NotNull(Session.Find("UI Root/BirthPref(Clone)/Birth registration"));
+
+			Application.LoadLevel("StageScene");
+			s.Run("wait 0.1");
+			Assert.Equal("2-X-X-X", Session.Get<UserInfo>("GameInfo").getStageMissionLevel("1", "beginner"));
+		}
+	}
+
 	[Fact]
 	public void ABirthRegistrationSendsTheTreeAndShowsItsCertificate()
 	{
