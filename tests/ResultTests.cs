@@ -111,6 +111,7 @@ public class ResultTests
 			{
 				if (!missionInfo.IsMutationMonster(n)) continue;
 				while (monsters.FindMonster("monster-" + n) == null) s.Run("wait 0.25");
+				s.Run("wait 0.05");
 				monsters.FindMonster("monster-" + n).GetComponent<CMonster>().HitMonster(kill);
 			}
 			End(s, false);
