@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// One stage icon of a stage list (MJCommonDefine.STAGE_PREFAB_PATH). CStageButton and
 /// CMessageDetailMgr fill it and switch the open or locked look and the episode marks. Tapping an
-/// open stage selects it, closes the list and opens the stage guide; a locked stage only says so.
+/// open stage selects it, pops up its behind story (when it has one), closes the list and opens
+/// the stage guide; a locked stage only says so.
 /// </summary>
 public class CStageListIconMgr : MonoBehaviour {
 
@@ -30,6 +31,7 @@ public class CStageListIconMgr : MonoBehaviour {
 		}
 		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 		userInfo.setStageSelect(stageId);
+		userInfo.setStageBehindStory();
 		Destroy(stageList);
 
 		GameObject.Find("View Mgr").SendMessage("ViewStageGuide");

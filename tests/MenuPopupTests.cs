@@ -202,8 +202,11 @@ public class MenuPopupTests
 		using (Session s = new Session())
 		{
 			s.EnterMap();
-			s.Run("tap UI Root/M_Alarm(Clone)/Close", "tap UI Root/World Map/Map/1", "tap StageList(Clone)/StageListGrid/0StageListIcon(Clone)",
-				"send GameInfo setStageBehindStory");
+			s.Post("gameResult", new Dictionary<string, string> { { "userid", PlayerPrefs.GetString("USERID") }, { "stage", "1" }, { "star", "3" }, { "seed", "0" },
+				{ "episode", "1" }, { "result", "win" }, { "stagelevel", "beginner" }, { "gamelevel", "easy" }, { "name", "Tester" }, { "male", "M" } });
+			ToMap(s);
+			s.Run("tap UI Root/World Map/Map/1", "tap StageList(Clone)/StageListGrid/0StageListIcon(Clone)");
+			Assert.NotNull(Session.Find("UI Root/Stage Guide"));
 			Assert.Equal("BehindStory_ThaiStory_01", Session.Get<UISprite>("BehindStory(Clone)/Page/0").spriteName);
 			s.Run("tap BehindStory(Clone)/Next", "wait 0.1");
 			Assert.Equal(0f, Session.Get<UISprite>("BehindStory(Clone)/Page/0").alpha);
@@ -214,8 +217,8 @@ public class MenuPopupTests
 			s.Run("tap BehindStory(Clone)/Background");
 			Assert.Null(Session.Find("BehindStory(Clone)"));
 
-			Session.Get<UserInfo>("GameInfo").setStageSelect("2");
-			s.Run("send GameInfo setStageBehindStory");
+			s.Run("tap UI Root/Stage Guide/Close", "tap UI Root/World Map/Map/1", "tap StageList(Clone)/StageListGrid/1StageListIcon(Clone)");
+			Assert.Equal("2", Session.Get<UserInfo>("GameInfo").getStageId());
 			Assert.Null(Session.Find("BehindStory(Clone)"));
 		}
 	}
