@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The level-up certificate (MJCommonDefine.CERTIFICATE_PREFAB_PATH) that the world map shows
 /// after a level-up: the player's level, the reward (saved through UserInfo.levelUpReward) and a
-/// button that brings the map back.
+/// button that brings the map back. Opened from the map's medal it shows the level only.
 /// </summary>
 public class CCertificate : MonoBehaviour {
 
@@ -12,6 +12,17 @@ public class CCertificate : MonoBehaviour {
 	public UILabel jewelryLabel;
 	public GameObject btnOK;
 	public GameObject btnGoToMap;
+
+	private bool rewarded;
+
+	// 보상 없이 열리면 (지도의 메달) 현재 레벨만 보이고 보상 줄은 숨긴다
+	void Start()
+	{
+		if(rewarded) return;
+		levelLabel.text = GameObject.Find("GameInfo").GetComponent<UserInfo>().getLevel();
+		goldbeanLabel.gameObject.SetActive(false);
+		jewelryLabel.gameObject.SetActive(false);
+	}
 
 	// 레벨업 소리, 효과음이 꺼져 있으면 울리지 않음
 	public void certificationSound(bool play)
@@ -26,6 +37,7 @@ public class CCertificate : MonoBehaviour {
 	// 보상 표시, 골드빈과 보석을 서버에 저장
 	public void reward(string goldbean, string jewelry)
 	{
+		rewarded = true;
 		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 		levelLabel.text = userInfo.getLevel();
 		goldbeanLabel.text = goldbean;

@@ -87,6 +87,11 @@ public class WorldMapTests
 			Assert.Equal(10 + 1, user.jewelryCount);
 			s.Run("tap UI Root/Certificate(Clone)/Go To Map");
 			Assert.NotNull(Session.Find("UI Root/World Map"));
+
+			// the map's medal opens it again with the level only
+			s.Run("tap UI Root/World Map/Status/Medal");
+			Assert.Equal("3", Session.Get<UILabel>("UI Root/Certificate(Clone)/Level").text);
+			Assert.Null(Session.Find("UI Root/Certificate(Clone)/Gold Bean"));
 		}
 	}
 
