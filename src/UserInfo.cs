@@ -1476,6 +1476,8 @@ public class UserInfo : MonoBehaviour {
 			}
 		}
 		
+		// The field too, or setWorldMapInfo shows the icon again at the next refresh.
+		this.messageIcon = check;
 		this.userInfostageMgr.newMessageIcon.SetActive(check);
 		
 	}

@@ -32,6 +32,7 @@ public class MenuPopupTests
 			s.Run("tap MessageList(Clone)/Close", "wait 2.1");
 			Assert.Null(Session.Find("MessageList(Clone)"));
 			Assert.Equal("20", Session.Get<UILabel>("UI Root/World Map/Status/Jewelry").text);
+			Assert.Null(Session.Find("UI Root/World Map/Button - MESSAGE/New"));
 		}
 	}
 
