@@ -96,6 +96,30 @@ public class WorldMapTests
 	}
 
 	[Fact]
+	public void HeroAndForestNewMarksShowAnUnlockedHeroAndATreePlantedSinceTheLastVisit()
+	{
+		using (Session s = new Session())
+		{
+			const string hero = "UI Root/World Map/Button - HERO/New", forest = "UI Root/World Map/Button - FOREST/New";
+			s.EnterMap();
+			Assert.Null(Session.Find(hero));
+			Assert.Null(Session.Find(forest));
+			User user = s.Server.FindUser(PlayerPrefs.GetString("USERID"));
+			user.stages["1"].treeCount = 2;
+			s.Restart();
+			s.Run("wait 0.1", "tap UI Root/Start Game", "wait 0.1");
+			Assert.NotNull(Session.Find(hero));
+			Assert.NotNull(Session.Find(forest));
+
+			user.heroes["2"].buy = true;
+			s.Restart();
+			s.Run("wait 0.1", "tap UI Root/Start Game", "wait 0.1");
+			Assert.Null(Session.Find(hero));
+			Assert.Null(Session.Find(forest));
+		}
+	}
+
+	[Fact]
 	public void WebLinksAchievementsAndTheBackKey()
 	{
 		using (Session s = new Session())

@@ -27,9 +27,11 @@ public partial class GameServer
 		user["game_level"] = u.gameLevel;
 		// true while the tutorial (stage 0) is still to be played.
 		user["prologue"] = !u.tutorialDone;
-		user["hero_icon"] = u.heroIcon;
-		user["forest_icon"] = u.forestIcon;
-		user["message_icon"] = u.messageIcon || u.messages.Any(m => (string)m["status"] == "Y");
+		// hero_icon: a hero not owned has reached its unlock goal (as buyhero checks it); forest_icon: a tree was
+		// planted since the previous home answer (the home call keeps the count).
+		user["hero_icon"] = catalog.heroes.Any(h => !u.heroes[(string)h["hero_id"]].buy && Unlocked(u, h));
+		user["forest_icon"] = u.stages.Values.Sum(s => s.treeCount) > u.homeTrees;
+		user["message_icon"] = u.messages.Any(m => (string)m["status"] == "Y");
 		user["school_code"] = u.schoolCode;
 		user["school_name"] = u.schoolName;
 		user["school_past_ranking"] = u.schoolPastRanking.ToString();

@@ -102,7 +102,9 @@ public partial class GameServer
 		User user = FindUser(r["id"]);
 		if (user == null) return Answer("300");
 		user.lastAccess = DateTime.Now;
-		return HomeAnswer(user);
+		Dictionary<string, object> a = HomeAnswer(user);
+		user.homeTrees = user.stages.Values.Sum(s => s.treeCount);
+		return a;
 	}
 
 	Dictionary<string, object> SignedIn(User user)

@@ -11,7 +11,9 @@ public class User
 	public int seedCount, jewelryCount, loseCount, accessCount;
 	public string gameLevel;
 	// tutorialDone: the tutorial stage (catalogue "tutorial_stage") has been won; home sends "prologue" = !tutorialDone.
-	public bool tutorialDone, heroIcon, forestIcon, messageIcon, withdrawn;
+	public bool tutorialDone, withdrawn;
+	// homeTrees: the tree count the last home answer was sent with (forest_icon: a tree planted since).
+	public int homeTrees;
 	public string schoolCode = "", schoolName = "";
 	// schoolPastRanking: the school's 0-based rank when the user last saw it (certification, schoollist); infiniteScore: best endless score.
 	public int schoolPastRanking, infiniteScore;
