@@ -24,6 +24,8 @@ public static class Program
 			if (script != null) Console.WriteLine("> " + line);
 			player.Execute(line);
 		}
+		// Unity writes PlayerPrefs when the application quits: on quit and at the end of the input.
+		PlayerPrefs.Save();
 		return 0;
 	}
 }

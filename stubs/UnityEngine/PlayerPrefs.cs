@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.PlayerPrefs: kept in memory; Save writes one small JSON file, so a restart keeps it.
+// Stand-in for UnityEngine.PlayerPrefs: kept in memory; Save (and the host at its end, as Unity at quit) writes one
+// small JSON file, so a restart keeps it.
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
