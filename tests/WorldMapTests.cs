@@ -87,6 +87,35 @@ public class WorldMapTests
 			Assert.Equal(10 + 1, user.jewelryCount);
 			s.Run("tap UI Root/Certificate(Clone)/Go To Map");
 			Assert.NotNull(Session.Find("UI Root/World Map"));
+
+			// the map's medal opens it again with the level only
+			s.Run("tap UI Root/World Map/Status/Medal");
+			Assert.Equal("3", Session.Get<UILabel>("UI Root/Certificate(Clone)/Level").text);
+			Assert.Null(Session.Find("UI Root/Certificate(Clone)/Gold Bean"));
+		}
+	}
+
+	[Fact]
+	public void HeroAndForestNewMarksShowAnUnlockedHeroAndATreePlantedSinceTheLastVisit()
+	{
+		using (Session s = new Session())
+		{
+			const string hero = "UI Root/World Map/Button - HERO/New", forest = "UI Root/World Map/Button - FOREST/New";
+			s.EnterMap();
+			Assert.Null(Session.Find(hero));
+			Assert.Null(Session.Find(forest));
+			User user = s.Server.FindUser(PlayerPrefs.GetString("USERID"));
+			user.stages["1"].treeCount = 2;
+			s.Restart();
+			s.Run("wait 0.1", "tap UI Root/Start Game", "wait 0.1");
+			Assert.NotNull(Session.Find(hero));
+			Assert.NotNull(Session.Find(forest));
+
+			user.heroes["2"].buy = true;
+			s.Restart();
+			s.Run("wait 0.1", "tap UI Root/Start Game", "wait 0.1");
+			Assert.Null(Session.Find(hero));
+			Assert.Null(Session.Find(forest));
 		}
 	}
 
