@@ -43,6 +43,17 @@ public class IntroTests
 	}
 
 	[Fact]
+	public void ATapUnticksTheMaleBoxOfTheJoinForm()
+	{
+		using (Session s = new Session())
+		{
+			s.Run("tap UI Root/Intro/Login Choice/Join", "tap UI Root/Sign in/Male");
+			s.Join("Girl", "g@x.com", "pw1");
+			Assert.Equal("F", s.Server.FindUser(PlayerPrefs.GetString("USERID")).male);
+		}
+	}
+
+	[Fact]
 	public void GuestAndFacebookLoginEachMakeTheirUser()
 	{
 		using (Session s = new Session())

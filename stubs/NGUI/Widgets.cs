@@ -76,7 +76,19 @@ public class UISlider : UIProgressBar { }
 
 public class UIToggle : MonoBehaviour
 {
+	public int group;				// not 0: the active toggles of one group act as radio buttons
+	public bool optionCanBeNone;	// a tap may unset a group's set toggle
 	public bool value;
+
+	/// <summary>A tap flips a lone toggle; one of a group becomes the only one set (code sets value as it is).</summary>
+	void OnClick()
+	{
+		if (group != 0 && value && !optionCanBeNone) return;
+		value = !value;
+		if (value && group != 0)
+			foreach (UIToggle t in FindObjectsOfType<UIToggle>())
+				if (t != this && t.group == group) t.value = false;
+	}
 }
 
 public class UIGrid : MonoBehaviour
