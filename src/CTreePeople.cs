@@ -349,15 +349,15 @@ public class CTreePeople : CAlly, ICancelable
         int leave_count = 0;
         if (level == 3)
         {
-            leave_count = (int)(build_leave * 0.5);
+            leave_count = build_leave * 5 / 10;
         }
         else if (level == 2)
         {
-            leave_count = (int)(build_leave * 0.6);
+            leave_count = build_leave * 6 / 10;
         }
         else
         {
-            leave_count = (int)(build_leave * 0.7);
+            leave_count = build_leave * 7 / 10;
         }
 
         stageInfo.incrementLeaveCount(leave_count);

@@ -104,6 +104,11 @@ public class BattleTests
 			Assert.Equal("228", Label("LeavesLabel"));
 			s.Run("tap " + Position);
 			Assert.NotNull(Session.Find("TreePeopleCreateMenu(Clone)"));
+
+			// 70% of Toya's 90 at level 1
+			s.Run("tap TreePeopleCreateMenu(Clone)/Frame/ToyaMenuItem(Clone)", "tap TreePeopleCreateMenu(Clone)/Frame/ToyaMenuItem(Clone)", "wait 0.1",
+				"tap " + Position + "/Toya(Clone)", "tap TreePeopleUpgradeMenu(Clone)/Frame/SellMenuItem(Clone)", "tap TreePeopleUpgradeMenu(Clone)/Frame/SellMenuItem(Clone)", "wait 0.1");
+			Assert.Equal("201", Label("LeavesLabel"));
 		}
 	}
 
@@ -190,10 +195,9 @@ public class BattleTests
 			s.Run("key escape");
 			Assert.Null(Session.Find("UI Root/Stop(Clone)"));
 
-			// a background wider than the screen lets the camera move
-			Session.Get<MoveCamera>("MainCamera").SetBackgroundWidth(2000);
+			// stage 1's background, 1584 px wide, lets the camera move (1584 - 1280) / 144 units
 			s.Run("drag 640 360 440 360", "wait 1");
-			Assert.Equal(5f, Session.Find("MainCamera").transform.position.x, 1);
+			Assert.Equal(2.11f, Session.Find("MainCamera").transform.position.x, 2);
 
 			Build(s, "IndianBoyMenuItem(Clone)");
 			s.Run("tap UI Root/HUD/Pause", "tap UI Root/Stop(Clone)/Restart", "wait 0.1");
