@@ -137,7 +137,7 @@ public class Player
 		Console.WriteLine("no input in: " + rest);
 	}
 
-	/// <summary>The active object tree, with each label's text and each sprite's name.</summary>
+	/// <summary>The active object tree, with each label's text, each sprite's name and a camera's place.</summary>
 	public static string Show(string path)
 	{
 		StringBuilder text = new StringBuilder();
@@ -162,6 +162,7 @@ public class Player
 		if (sprite != null) text.Append(" [").Append(sprite.spriteName).Append(']');
 		UI2DSprite sprite2D = t.GetComponent<UI2DSprite>();
 		if (sprite2D != null && sprite2D.sprite2D != null) text.Append(" [").Append(sprite2D.sprite2D.name).Append(']');
+		if (t.GetComponent<Camera>() != null) text.Append(" at (").Append(t.position.x.ToString("0.##")).Append(", ").Append(t.position.y.ToString("0.##")).Append(')');
 		text.AppendLine();
 		foreach (Transform child in t) Describe(child, depth + 1, text);
 	}
