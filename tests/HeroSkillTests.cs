@@ -113,8 +113,13 @@ public class HeroSkillTests
 			EnterStage(s, "Somi");
 			OpenGate(s);
 			s.Run("wait 1.5", "tap " + Buttons + "Skill2Button(Clone)/TrapBuild", Road, "wait 0.1");
-			Assert.NotNull(Session.Find("Skill2Zone(Clone)"));
-			s.Run("wait 2.5");
+			// the trap waits on the road until FloodMonster1 walks onto it, then opens one zone
+			Assert.NotNull(Session.Find("Trap(Clone)"));
+			Assert.Null(Session.Find("Skill2Zone(Clone)"));
+			s.Run("wait 1.5");
+			Assert.Null(Session.Find("Trap(Clone)"));
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<CSkillAttackZone_ContinueDamage>());
+			s.Run("wait 2");
 			Assert.Null(Session.Find("Skill2Zone(Clone)"));
 			// two thorn ticks of 5
 			Assert.Equal(50f, Monster("FloodMonster1").monsterInfo.hp);

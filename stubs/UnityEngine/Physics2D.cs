@@ -1,5 +1,6 @@
-// Stand-in for Unity's 2D physics: circle and box colliders as overlap shapes only (no bodies, no forces),
-// OverlapCircleAll, RaycastAll at a point, and OnTriggerEnter2D/Exit2D when two colliders start or stop overlapping.
+// Stand-in for Unity's 2D physics: circle and box colliders as overlap shapes only (no forces),
+// OverlapCircleAll, RaycastAll at a point, and OnTriggerEnter2D/Exit2D when two colliders start or stop overlapping
+// and one of them has a Rigidbody2D.
 using System;
 using System.Collections.Generic;
 
@@ -95,12 +96,14 @@ namespace UnityEngine
 		internal static void SendTriggers()
 		{
 			List<Collider2D> all = All();
+			List<Rigidbody2D> bodies = all.ConvertAll(c => c.GetComponentInParent<Rigidbody2D>());
 			HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					Collider2D a = all[i], b = all[j];
-					if (a.gameObject == b.gameObject) continue;
+					// as Unity: only a pair with a Rigidbody2D (on the collider or a parent) on one side, never two colliders of one body
+					if (bodies[i] == bodies[j]) continue;
 					if ((a.Center - b.Center).magnitude <= a.Reach + b.Reach && (a.Distance(b.Center) <= b.Reach && b.Distance(a.Center) <= a.Reach))
 						now.Add((a, b));
 				}
