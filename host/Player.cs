@@ -10,6 +10,7 @@ public class Player
 {
 	public const string FirstScene = "LoadingScene";
 	public bool Quit { get; private set; }
+	int loadedFrame = -1;
 
 	public Player(string apiAddress)
 	{
@@ -17,7 +18,7 @@ public class Player
 		System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 		MJCommonDefine.API_ADDR = apiAddress.EndsWith("/") ? apiAddress : apiAddress + "/";
-		EngineLoop.SceneBuilder = Scenes.Build;
+		EngineLoop.SceneBuilder = level => { Scenes.Build(level); loadedFrame = Time.frameCount; };
 		Application.QuitHandler = () => Quit = true;
 		Application.LoadLevel(FirstScene);
 		// the loading scene loads the bundle, then the intro opens
@@ -54,6 +55,9 @@ public class Player
 			case "quit": Quit = true; break;
 			default: Console.WriteLine("unknown command: " + words[0]); break;
 		}
+		// Unity runs a loaded scene's Start, and that of what those Starts make, before any input
+		if (loadedFrame == Time.frameCount)
+			for (int i = 0; i < 10 && (i == 0 || EngineLoop.StartPending); i++) EngineLoop.Step();
 	}
 
 	static float[] Numbers(string text, int count)

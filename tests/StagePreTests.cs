@@ -10,7 +10,7 @@ public class StagePreTests
 	static void StartStage1(Session s)
 	{
 		s.Run("tap UI Root/M_Alarm(Clone)/Close", "tap UI Root/World Map/Map/1", "tap StageList(Clone)/StageListGrid/0StageListIcon(Clone)",
-			"tap UI Root/Stage Guide/Start", "wait 0.1");
+			"tap UI Root/Stage Guide/Start");
 	}
 
 	// From the first page: the rest of group 1, the photo page, then the naming page.
@@ -120,8 +120,10 @@ public class StagePreTests
 			StartStage1(s);
 			s.Run("tap UI Root/Skip");
 			Assert.NotNull(Session.Find("EndGate(Clone)"));
-			s.Run("send EndGate(Clone)/Gate GateEndAnimationEvent", "wait 0.1");
+			// a build spot taken straight after the battle loads
+			s.Run("send EndGate(Clone)/Gate GateEndAnimationEvent", "tap GameObjects/TreePeoplePosition(Clone)");
 			Assert.Equal("StageScene", Application.loadedLevelName);
+			Assert.NotNull(Session.Find("TreePeopleCreateMenu(Clone)"));
 		}
 	}
 }

@@ -180,6 +180,9 @@ namespace UnityEngine
 			EndOfFrame();
 		}
 
+		/// <summary>True while an awake, enabled and active behaviour still waits for its Start.</summary>
+		public static bool StartPending { get { return Live().Any(mb => !mb.started && mb.awoken && mb.enabled); } }
+
 		/// <summary>Runs frames for that many seconds of unscaled time.</summary>
 		public static void Run(float seconds)
 		{
