@@ -31,6 +31,7 @@ public class CBackground : MonoBehaviour
 
     public void StopBackgroundMusic()
     {
+        StopCoroutine("PlayBackgroundMusic");
         audioSource.Stop();
     }
 
@@ -38,8 +39,7 @@ public class CBackground : MonoBehaviour
     //대기시간을 가진다
     IEnumerator PlayBackgroundMusic()
     {
-        // Music starts one second after Start. A StopBackgroundMusic call before then doesn't stop
-        // the later playback.
+        // Music starts one second after Start, unless StopBackgroundMusic comes first.
         yield return new WaitForSeconds(1.0f);//시간설정 바꾸고싶으면 여기서 하면 됨.
 
         string background_music_path = CCommonDefine.GetBackgroundMusicPath(stageType);

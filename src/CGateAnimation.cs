@@ -64,7 +64,8 @@ public class CGateAnimation : MonoBehaviour {
 
 	/// <summary>
 	/// Waits for the score request, then builds the result page. Only error codes "100" and "000"
-	/// build the page; any other code or a network error leaves the game paused with no page.
+	/// build the page; any other code leaves the game paused with no page, and a network error
+	/// opens the error popup.
 	/// </summary>
 	private IEnumerator WaitForInfiniteResultRequest(WWW www)
 	{
@@ -188,6 +189,7 @@ public class CGateAnimation : MonoBehaviour {
 		}
 		else{
 			Debug.Log( "WWW Error : " + www.error);			
+			CErrorPage.PopUp(Localization.Get("error_message_gameresult"), "ERROR", this);
 		}
 	}
 

@@ -72,15 +72,24 @@ public class CHeroMgr : MonoBehaviour {
 
     /// <summary>
     /// Reuses the existing rows only when their count equals the incoming list, so reopening with
-    /// the same heroes updates rows in place; any size change instantiates a whole new set and
-    /// appends it.
+    /// the same heroes updates rows in place; any size change replaces the old rows with a whole
+    /// new set.
     /// </summary>
     void setHeroList(List<CHeroInfo> userHeroList, bool select)
     {
+        bool isSameCount = heroList.Count == userHeroList.Count;
+        if(!isSameCount)
+        {
+            foreach(GameObject oldHeroObject in heroList)
+            {
+                Destroy(oldHeroObject);
+            }
+            heroList.Clear();
+        }
         for(int i = 0; i < userHeroList.Count; i++)
         {
             GameObject heroObject;
-            if(heroList.Count == userHeroList.Count)
+            if(isSameCount)
             {
                 heroObject = heroList[i];
             }
@@ -90,7 +99,7 @@ public class CHeroMgr : MonoBehaviour {
             }
             heroObject.transform.parent = heroListParent;
             heroObject.SendMessage("SetHero", userHeroList[i], SendMessageOptions.DontRequireReceiver);
-            if (heroList.Count == userHeroList.Count)
+            if (isSameCount)
             {
             }
             else

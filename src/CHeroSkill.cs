@@ -80,9 +80,7 @@ public class CHeroSkill : MonoBehaviour, IHeroSkill {
 		}
 		else if(direction_name == "Right") {
 			ani_trans_name = "SHShot_" + skillName;
-			// This branch flips the skill's own transform, not the hero, unlike every other
-			// direction.
-			CCommonUtil.RightFlip(transform);
+			CCommonUtil.RightFlip(hero.transform);
 		}
 		else if(direction_name == "Left") {
 			ani_trans_name = "SHShot_" + skillName;

@@ -39,8 +39,8 @@ public class CHeroSkill_FastContinueAttack : CHeroSkill {
 		
 		Collider2D[] monsters = Physics2D.OverlapCircleAll(hero.transform.position, skillAttackInfo.multiArea, 1 << LayerMask.NameToLayer("Monster"));
 
-		// The rapid-hit sound plays once, on the first shot when attackCount is 5.
-		if (hitCount == 4) {
+		// The rapid-hit sound plays once, on the first shot.
+		if (hitCount == attackCount - 1) {
 			CGameSound.PalyEffectSound (fastHitAudioClip, transform.position, 1);
 		}
 

@@ -77,28 +77,27 @@ public class CHeroSkill_GhostHero : CHeroSkill {
 
 			ghostObject.GetComponent<CGhost>().positionId = hero.positionId;
 			
-			// Each cast starts its own timer but ghostObject holds only the newest ghost, so an
-			// earlier ghost outlives its timer.
-			StartCoroutine("DestroyGhostCoroutine");
+			// Each cast starts its own timer for the ghost it made.
+			StartCoroutine("DestroyGhostCoroutine", ghostObject);
 		}
 		
 		SkillComplate ();
 	}
 
-	private IEnumerator DestroyGhostCoroutine() {
+	private IEnumerator DestroyGhostCoroutine(GameObject ghost_object) {
 		yield return new WaitForSeconds(ghostLifeTime);
 		
 		// The ghost may already have been destroyed elsewhere; then no exit effect plays.
-		if (ghostObject != null) {
+		if (ghost_object != null) {
 			Object createEffectPrefab = hitEffectRepository.GetMonsterHitEffectPrefab("GenieCreate");
 
-			Vector3 effectPos = new Vector3(ghostObject.transform.position.x, 
-			                                ghostObject.transform.position.y + 1.3f, 
-			                                ghostObject.transform.position.z);
+			Vector3 effectPos = new Vector3(ghost_object.transform.position.x, 
+			                                ghost_object.transform.position.y + 1.3f, 
+			                                ghost_object.transform.position.z);
 			
 			Instantiate(createEffectPrefab, effectPos, Quaternion.identity);
 
-			Destroy(ghostObject);
+			Destroy(ghost_object);
 		}
 	}
 	

@@ -182,10 +182,9 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
             }
 
             Debug.Log(DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString());
-            // The PlayerPrefs key is the date joined without padding, so January 11 and November 1
-            // give the same key. Both rankings compare zero-based values, so a smaller number is a
-            // better place.
-            if(!bool.Parse(PlayerPrefs.GetString(DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString(), "false")) 
+            // The PlayerPrefs key is the date as yyyyMMdd. Both rankings compare zero-based values, so
+            // a smaller number is a better place.
+            if(!bool.Parse(PlayerPrefs.GetString(DateTime.Now.ToString("yyyyMMdd"), "false")) 
                 && int.Parse(userInfo.schoolPastRanking) > int.Parse(myscore["ranking"].ToString()))
             {
 
@@ -198,9 +197,9 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
                 int ranking = int.Parse(myscore["ranking"].ToString());
                 ranking ++;
                 ruc.setPage(myscore["name"].ToString(), ranking.ToString("#,#") + "위", 
-                            int.Parse(myscore["score"].ToString()).ToString("#,#"), int.Parse(userInfo.schoolPastRanking).ToString("#,#") + "위", userInfo.userName);
+                            int.Parse(myscore["score"].ToString()).ToString("#,#"), (int.Parse(userInfo.schoolPastRanking) + 1).ToString("#,#") + "위", userInfo.userName);
                 // Marks today as shown so the popup appears once per day.
-                PlayerPrefs.SetString(DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString(), "true");
+                PlayerPrefs.SetString(DateTime.Now.ToString("yyyyMMdd"), "true");
                 PlayerPrefs.Save();
 
             }

@@ -214,7 +214,11 @@ public class CMessageMgr : MonoBehaviour {
 						// The loop keeps going after a removal. The next item moves into slot i,
 						// so it is not checked.
 						userInfo.messageList.Remove(cm);
-						messageListMgr.deleteMessage(this.gameObject);
+						if ( messageListMgr ) {
+							messageListMgr.deleteMessage(this.gameObject);
+						} else {
+							Destroy(this.gameObject);
+						}
 					}
 				}
 			}

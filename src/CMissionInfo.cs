@@ -105,8 +105,8 @@ public class CMissionInfo : MonoBehaviour {
 		// Picks the monster spawn numbers that become mutation monsters, redrawing on duplicates
 		// so the set ends with exactly missionMutationMonsterCount distinct numbers. Random.Range
 		// with int bounds excludes the upper bound, so only 1 to total_monster_count - 1 can be
-		// drawn. If the count is at least total_monster_count - 1, there are not enough distinct
-		// values and the loop never ends.
+		// drawn, and the count is held to that many distinct values.
+		this.missionMutationMonsterCount = Math.Min(this.missionMutationMonsterCount, total_monster_count - 1);
 		for(int i = 0; i<this.missionMutationMonsterCount; i++) {
 			int monsterNum = UnityEngine.Random.Range(1, total_monster_count);
 			if(mutationMonsterSet.Contains(monsterNum.ToString())) {
@@ -168,9 +168,10 @@ public class CMissionInfo : MonoBehaviour {
 			animalPrefab = Resources.Load(CCommonDefine.GetMissionAnimalPrefab(animalName));
 			this.missionAnimalAppearCount = missionAnimalAppearCount;
 		}
-		// Same distinct draw as mission 1, over the same 1 to total_monster_count - 1 range. The
-		// two sets are drawn independently, so one spawn number can be both a mutation monster and
-		// an animal timing.
+		// Same distinct draw as mission 1, over the same 1 to total_monster_count - 1 range and
+		// held to that many values. The two sets are drawn independently, so one spawn number can
+		// be both a mutation monster and an animal timing.
+		this.missionAnimalAppearCount = Math.Min(this.missionAnimalAppearCount, total_monster_count - 1);
 		for(int i = 0; i<this.missionAnimalAppearCount; i++) {
 			int monsterNum = UnityEngine.Random.Range(1, total_monster_count);
 			if(animalAppearNumSet.Contains(monsterNum.ToString())) {

@@ -755,6 +755,10 @@ public class CMonster : MonoBehaviour
         if( isSlowCoroutine ) {
             return;
         }
+
+        if( isFastMove ) {
+            return;
+        }
         
         OriginSpeed();
         isSlowMove = false;
@@ -868,6 +872,8 @@ public class CMonster : MonoBehaviour
         if( buff != null ) {
             buff.SendMessage( "BuffComplate", this );
         }
+        isBuff = false;
+        isMovePause = false;
     }
 
     public virtual void EndAnimation()

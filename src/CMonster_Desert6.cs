@@ -91,10 +91,9 @@ public class CMonster_Desert6 : CMonster {
 			colliderObject = (GameObject)Instantiate (colliderPrefab, 
 				new Vector3 (this.transform.position.x, this.transform.position.y, this.transform.position.z),
 				Quaternion.identity);
+			colliderObject.transform.parent = this.transform;
 		}
 
-		// Runs even when colliderPrefab failed to load.
-		colliderObject.transform.parent = this.transform;
 		skill1.Cast ();
 	}
 

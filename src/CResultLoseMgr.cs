@@ -50,6 +50,8 @@ public class CResultLoseMgr : MonoBehaviour {
 		heroRedWood.SetActive (false);
 		heroSomi.SetActive (false);
 		heroNimbu.SetActive (false);
+		heroMorae.SetActive (false);
+		heroBrireVel.SetActive (false);
 
 		if (userInfo.getStageHeroInfo ().heroName == "RedWood") {
 			heroRedWood.SetActive (true);

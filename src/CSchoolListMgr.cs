@@ -382,10 +382,9 @@ public class CSchoolListMgr : MonoBehaviour {
 		GameObject gObj = (GameObject) Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
 		GameObject guideObject = (GameObject)Instantiate(gObj, new Vector3(0, 0, 0), Quaternion.identity);
 		CInfiniteModeGuideMgr infiniteGuideMgr = guideObject.GetComponent<CInfiniteModeGuideMgr>();
-		// The "#,#" format groups thousands, e.g. 1234567 shows as 1,234,567; a score of 0 shows
-		// as an empty string.
-		infiniteGuideMgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,#");
-		infiniteGuideMgr.myPointRanking.text = "(유저랭킹 " + int.Parse(userInfo.userRanking).ToString("#,#") + "위)";
+		// The "#,0" format groups thousands, e.g. 1234567 shows as 1,234,567, and 0 shows as 0.
+		infiniteGuideMgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,0");
+		infiniteGuideMgr.myPointRanking.text = "(유저랭킹 " + int.Parse(userInfo.userRanking).ToString("#,0") + "위)";
 	}
 
 	//인증하기 버튼

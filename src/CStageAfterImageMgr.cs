@@ -112,6 +112,6 @@ public class CStageAfterImageMgr : MonoBehaviour
 	public void OpenYoutube()
 	{
 		Resources.UnloadUnusedAssets();
-		Application.OpenURL("http://www.youtube.com/watch?v=S8C4E6ymIyo");
+		Application.OpenURL(YoutubeURL);
 	}
 }

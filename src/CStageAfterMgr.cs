@@ -29,6 +29,7 @@ public class CStageAfterMgr : MonoBehaviour
 		protected bool endSoli2;
 		protected bool endSoli3;
 		protected bool endSoli4;
+		protected bool isFinished;
 
 		public UILabel bubbleSpeechLabel;
 		public GameObject lightObject;
@@ -252,9 +253,10 @@ public class CStageAfterMgr : MonoBehaviour
 			{
 				Debug.Log ("Check");
 
-				// Runs once per finished patch, so the ending runs when the last flag is set;
-				// finishing a patch a second time runs it again.
-				if (endSoli1 && endSoli2 && endSoli3 && endSoli4) {	
+				// Runs once per finished patch, so the ending runs when the last flag is set, and only
+				// once.
+				if (endSoli1 && endSoli2 && endSoli3 && endSoli4 && !isFinished) {	
+						isFinished = true;
 						bubbleSpeechLabel.text = Localization.Get("after_message2");
 						this.lightObject.SetActive (true);
 						babyTree.SetActive (false);

@@ -21,7 +21,7 @@ public class CStageHeroInfo {
 			CAttackInfo base_attack_info, CAttackInfo ext_attack_info, CAttackInfo skill1_attack_info, CAttackInfo skill2_attack_info) {
 		this.heroName 				= hero_name;
 		this.baseAttackInfo			= new CAttackInfo(base_attack_info);
-		// Only the ext attack is null-checked, so a null one stays null.
+		// Only the ext attack may be null, and a null one stays null.
 		this.extAttackInfo			= ext_attack_info != null ? new CAttackInfo(ext_attack_info) : null;
 		this.skill1AttackInfo		= new CAttackInfo(skill1_attack_info);
 		this.skill2AttackInfo		= new CAttackInfo(skill2_attack_info);
@@ -30,7 +30,7 @@ public class CStageHeroInfo {
 	public CStageHeroInfo(CStageHeroInfo stage_hero_info) {
 		this.heroName 				= stage_hero_info.heroName;
 		this.baseAttackInfo			= new CAttackInfo(stage_hero_info.baseAttackInfo);
-		this.extAttackInfo			= new CAttackInfo(stage_hero_info.extAttackInfo);
+		this.extAttackInfo			= stage_hero_info.extAttackInfo != null ? new CAttackInfo(stage_hero_info.extAttackInfo) : null;
 		this.skill1AttackInfo		= new CAttackInfo(stage_hero_info.skill1AttackInfo);
 		this.skill2AttackInfo		= new CAttackInfo(stage_hero_info.skill2AttackInfo);
 	}

@@ -125,7 +125,7 @@ public class CStageMgr : MonoBehaviour {
 				if(info.heroBuy == false) {
 					if(info.heroId == "6")
 					{
-						if(int.Parse(userInfo.getLevel()) >= int.Parse(info.heroLockStar)) {
+						if(userInfo.getBrireVelForestTreeCount() >= int.Parse(info.heroLockStar)) {
 							
 							if(!bool.Parse(PlayerPrefs.GetString(userInfo.getUserId() + info.heroGameName, "false"))) {
 								CHeroPopup.SetHeroPopup(info.heroSprite, Localization.Get("popup_herounlock"), true, info.heroGrade);
@@ -168,8 +168,7 @@ public class CStageMgr : MonoBehaviour {
 			gameObject.SetActive(false); // 인증서.
 		} else if(userInfo.status == "SENDTREE") {
 
-			// Unlike the other branches, status is left as "SENDTREE" here, so the navigation
-			// opens again on every later Start.
+			userInfo.status = "";
 			OpenStageNavi();
 		} 
 		else if(userInfo.status == "INFINITEMODE") {
@@ -208,8 +207,8 @@ public class CStageMgr : MonoBehaviour {
 				if(info.heroBuy == false) {
 					if(info.heroId == "6")
 					{
-						// In this branch hero "6" is unlocked by the brireVel forest tree count
-						// rather than by level, unlike in the certificate branch above.
+						// Hero "6" is unlocked by the brireVel forest tree count rather than by
+						// level, as in the certificate branch above.
 						if(userInfo.getBrireVelForestTreeCount() >= int.Parse(info.heroLockStar)) {
 							
 							if(!bool.Parse(PlayerPrefs.GetString(userInfo.getUserId() + info.heroGameName, "false"))) {
@@ -237,9 +236,8 @@ public class CStageMgr : MonoBehaviour {
 			
 		}
 		if(GameObject.Find("World Map")) {
-			// Starts the endless flag animation; stageMgrsetWorldMapInfo starts another loop each
-			// time it is called.
-			StartCoroutine(changeFlag(0.2f));
+			// Starts the endless flag animation; stageMgrsetWorldMapInfo restarts it.
+			StartCoroutine("changeFlag", 0.2f);
 		}
 		
 		
@@ -372,9 +370,9 @@ public class CStageMgr : MonoBehaviour {
 				GameObject varData2 = (GameObject)Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
 				GameObject infiniteModeGuideObject = (GameObject)Instantiate(varData2, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				CInfiniteModeGuideMgr mgr = infiniteModeGuideObject.GetComponent<CInfiniteModeGuideMgr>();
-				// The "#,#" format gives 12345 as "12,345", but gives 0 as an empty string.
-				mgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,#");
-				mgr.myPointRanking.text = "(유저랭킹 " + int.Parse(userInfo.userRanking).ToString("#,#") + "위)";
+				// The "#,0" format gives 12345 as "12,345", and 0 as "0".
+				mgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,0");
+				mgr.myPointRanking.text = "(유저랭킹 " + int.Parse(userInfo.userRanking).ToString("#,0") + "위)";
 				
 				
 			}
@@ -398,7 +396,8 @@ public class CStageMgr : MonoBehaviour {
 	
 	public void stageMgrsetWorldMapInfo() {
 		userInfo.setWorldMapInfo(this);
-		StartCoroutine(changeFlag(0.2f));
+		StopCoroutine("changeFlag");
+		StartCoroutine("changeFlag", 0.2f);
 		
 	}
 	
@@ -592,7 +591,7 @@ public class CStageMgr : MonoBehaviour {
 		
 		// Each pass starts a new coroutine instead of looping, so the animation runs until this
 		// object is disabled or destroyed.
-		StartCoroutine(changeFlag(0.2f));
+		StartCoroutine("changeFlag", 0.2f);
 		
 	}
 	

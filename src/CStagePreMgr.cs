@@ -368,6 +368,9 @@ public class CStagePreMgr : MonoBehaviour
                 treeManMotion3();
             }
             else {
+                // Group 3 is empty, so group 4 starts here.
+                if (message4.Count != 0)
+                    speechBubbleMessage.text=changeMessage(message4,step,step3);
                 treeManMotion4();
             }
             

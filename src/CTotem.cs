@@ -81,9 +81,9 @@ public class CTotem : MonoBehaviour
 
     protected virtual void OnTriggerEnter2D(Collider2D collider)
     {
-        // Each entering monster triggers the incantation once. totemIncantation is null without a
-        // CTotemIncantation component.
-        if (collider.tag == "Monster")
+        // Each entering monster triggers the incantation once; a totem without a CTotemIncantation
+        // component does nothing.
+        if (collider.tag == "Monster" && totemIncantation != null)
         {
             CMonster monster = collider.GetComponent<CMonster>();
 

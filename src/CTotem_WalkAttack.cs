@@ -59,6 +59,11 @@ public class CTotem_WalkAttack : CTotem
         totemIncantation = GetComponent<CTotemIncantation>();
         attackInfo = new CAttackInfo(attack_info);
         lifeTime = attackInfo.shotLifeTime;
+
+        if (totemIncantation != null)
+        {
+            totemIncantation.InitTotemAttackInfo(attackInfo);
+        }
     }
 
     protected override void Awake()
@@ -242,7 +247,7 @@ public class CTotem_WalkAttack : CTotem
                 GetComponent<BoxCollider2D>().enabled = false;
                 totemState = WALK_TOTEM_TYPE.STAND;
             }
-            else if (totemState == WALK_TOTEM_TYPE.WALK)
+            else if (totemState == WALK_TOTEM_TYPE.WALK && totemIncantation != null)
             {
                 // 일하는 부분 
                 totemIncantation.Incantation(monster);

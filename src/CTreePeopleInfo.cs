@@ -93,10 +93,10 @@ public class CTreePeopleInfo {
 			info.continueDamageValue = (ret == true) ? fvalue : 0.0f;
 			//- 추가 대미지 피해 시간
 			ret = float.TryParse(attack_info_map["add_damage_time"].ToString (), out fvalue);
-			info.continueDamageValue = (ret == true) ? fvalue : 0.0f;
+			info.addDamageTime = (ret == true) ? fvalue : 0.0f;
 			//- 추가 대미지 량
 			ret = float.TryParse(attack_info_map["add_damage_value"].ToString (), out fvalue);
-			info.continueDamageValue = (ret == true) ? fvalue : 0.0f;
+			info.addDamageValue = (ret == true) ? fvalue : 0.0f;
 			//- 치명타 램덤수
 			ret = int.TryParse(attack_info_map["critical_random"].ToString (), out ivalue);
 			info.criticalRandom = (ret == true) ? ivalue : 0;

@@ -82,9 +82,8 @@ public class CTutorialDialogue : MonoBehaviour {
 	}
 
 	public void SetPopupData () {
-		textLabel.text = popupInfo[index].labelText;
-
 		if (popupInfo [index] != null) {
+			textLabel.text = popupInfo[index].labelText;
 			Debug.Log(popupInfo [index].imagePath);
 
 			character.spriteName = popupInfo [index].character;

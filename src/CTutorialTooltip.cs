@@ -34,6 +34,8 @@ public class CTutorialTooltip : MonoBehaviour
 		if (Receiver != null)
 		{
 			Receiver.SendMessage("TutorialStepComplated", tutorialName);
+			// A second close before the destroy notifies no one.
+			Receiver = null;
 		}
 		GetComponent<TweenScale>().PlayReverse();
 		Destroy(gameObject, 0.5f);

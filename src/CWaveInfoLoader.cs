@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using CMiniJSON;
 
@@ -115,12 +116,20 @@ public class CWaveInfoLoader : MonoBehaviour
             }
         }
 
+        // The counts are those of the chosen waves, not of the three files read above.
+        waveCount = beginner_wave_count;
+        totalAppearMonsterCount = 0;
+        foreach (CWaveInfo wave in waveMap.Values)
+        {
+            totalAppearMonsterCount += wave.totalPartMonsterCount;
+        }
+
 		return true;
 	}
 
 	/// <summary>
-	/// waveCount is overwritten on each call while totalAppearMonsterCount keeps adding. After
-	/// LoadInfinityWaveInfo they hold the master file's count and the sum over all three files.
+	/// waveCount is overwritten on each call while totalAppearMonsterCount keeps adding;
+	/// LoadInfinityWaveInfo sets both again from the waves it picks.
 	/// </summary>
 	public Dictionary<string, CWaveInfo> CreateWaveMap(string waves_info_filepath)
 	{
@@ -152,7 +161,7 @@ public class CWaveInfoLoader : MonoBehaviour
 			{
 				string tempShowTimeString = (string)waveInfo["show_time"];
 				// show_time is read as a string; text that doesn't parse gives 0.
-				result = float.TryParse(tempShowTimeString, out tempval);
+				result = float.TryParse(tempShowTimeString, NumberStyles.Float, CultureInfo.InvariantCulture, out tempval);
 				showTime = result ? tempval : 0;
 				wavePresentationTagName = (string)waveInfo["tag_name"];
 				wavePresentationMethodName = (string)waveInfo["method_name"];
@@ -221,7 +230,7 @@ public class CWaveInfoLoader : MonoBehaviour
 			if (waveInfo != null)
 			{
 				string tempShowTimeString = (string)waveInfo["show_time"];
-				result = float.TryParse(tempShowTimeString, out tempval);
+				result = float.TryParse(tempShowTimeString, NumberStyles.Float, CultureInfo.InvariantCulture, out tempval);
 				showTime = result ? tempval : 0;
 				wavePresentationTagName = (string)waveInfo["tag_name"];
 				wavePresentationMethodName = (string)waveInfo["method_name"];

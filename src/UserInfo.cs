@@ -463,7 +463,9 @@ public class UserInfo : MonoBehaviour {
 				audio.clip = Resources.Load(MJCommonDefine.SOUND_MANCO_BUY) as AudioClip;
 			}
 
-			audio.Play();
+			if(!bool.Parse(PlayerPrefs.GetString(MJCommonDefine.SETTING_SOUND_ON_OFF, "false"))){
+				audio.Play();
+			}
 			
 			Dictionary<string, object> result = new Dictionary<string, object>();
 			result["heroMgr"] = hero_mgr;
@@ -565,6 +567,7 @@ public class UserInfo : MonoBehaviour {
 		
 		if(stage == "0") {
 			result["error_code"] = "100";
+			sendTreeResultEpilogue(result);
 		}else {
 			this.tpIntroRequest.sendTree(gameObject, result);
 		}
@@ -821,11 +824,11 @@ public class UserInfo : MonoBehaviour {
 		
 		Debug.Log (skill);
 		if (skill == 1) {
-			buySkillPrice = int.Parse ((heroInfo.heroSkill1.skillInfo.skillPrice + heroInfo.heroSkill1.skillInfo.skillLevelPrice * (heroInfo.heroSkill1.skillInfo.skillLevel - 1)).ToString ("N0").Replace (",", string.Empty));
+			buySkillPrice = int.Parse ((heroInfo.heroSkill1.skillInfo.skillPrice + heroInfo.heroSkill1.skillInfo.skillLevelPrice * (heroInfo.heroSkill1.skillInfo.skillLevel - 1)).ToString ("N0", System.Globalization.CultureInfo.InvariantCulture).Replace (",", string.Empty));
 		} else if (skill == 2) {
-			buySkillPrice = int.Parse ((heroInfo.heroSkill2.skillInfo.skillPrice + heroInfo.heroSkill2.skillInfo.skillLevelPrice * (heroInfo.heroSkill2.skillInfo.skillLevel - 1)).ToString ("N0").Replace (",", string.Empty));
+			buySkillPrice = int.Parse ((heroInfo.heroSkill2.skillInfo.skillPrice + heroInfo.heroSkill2.skillInfo.skillLevelPrice * (heroInfo.heroSkill2.skillInfo.skillLevel - 1)).ToString ("N0", System.Globalization.CultureInfo.InvariantCulture).Replace (",", string.Empty));
 		} else if (skill == 3) {
-			buySkillPrice = int.Parse ((heroInfo.heroSkill3.skillInfo.skillPrice + heroInfo.heroSkill3.skillInfo.skillLevelPrice * (heroInfo.heroSkill3.skillInfo.skillLevel - 1)).ToString ("N0").Replace (",", string.Empty));
+			buySkillPrice = int.Parse ((heroInfo.heroSkill3.skillInfo.skillPrice + heroInfo.heroSkill3.skillInfo.skillLevelPrice * (heroInfo.heroSkill3.skillInfo.skillLevel - 1)).ToString ("N0", System.Globalization.CultureInfo.InvariantCulture).Replace (",", string.Empty));
 		}
 		
 		if (buySkillPrice > int.Parse (this.seedCount)) {
