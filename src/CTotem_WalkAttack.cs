@@ -59,11 +59,6 @@ public class CTotem_WalkAttack : CTotem
         totemIncantation = GetComponent<CTotemIncantation>();
         attackInfo = new CAttackInfo(attack_info);
         lifeTime = attackInfo.shotLifeTime;
-
-        if (totemIncantation != null)
-        {
-            totemIncantation.InitTotemAttackInfo(attackInfo);
-        }
     }
 
     protected override void Awake()

@@ -252,6 +252,22 @@ public class HeroSkillTests
 	}
 
 	[Fact]
+	public void AMonsterSpedUpInsideTheTimeZoneStaysFastWhenTheZoneEnds()
+	{
+		using (Session s = new Session())
+		{
+			EnterStage(s, "RedWood");
+			OpenGate(s);
+			s.Run("wait 6.6", "tap " + Buttons + "Skill1Button(Clone)", "wait 4");
+			Assert.Equal(0.6f * 0.6f, Monster("FloodMonster9").monsterInfo.speed, 3);
+			// the speed-up clears the slow; the zone ends 1 s later, inside the 3 s of speed
+			s.Run("send Monsters/DesertMonster6(Clone)/Animator AnimationSkill1CastEvent", "wait 1.5");
+			Assert.Null(Session.Find("Skill1Zone(Clone)"));
+			Assert.Equal(1.8f, Monster("FloodMonster9").monsterInfo.speed, 3);
+		}
+	}
+
+	[Fact]
 	public void MonstersSummonOthersOnTheirPaths()
 	{
 		using (Session s = new Session())

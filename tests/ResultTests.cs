@@ -231,6 +231,11 @@ public class ResultTests
 		{
 			EnterInfiniteStage(s);
 			Assert.Equal("stage14", Session.Get<CStageInfo>("GameStageInfo").stageName);
+			// the monsters counted are those of the waves picked from the three files
+			CWaveInfoLoader waves = Session.Get<CWaveInfoLoader>("GameDatas");
+			int picked = 0;
+			foreach (CWaveInfo wave in waves.waveMap.Values) picked += wave.totalPartMonsterCount;
+			Assert.Equal(picked, waves.totalAppearMonsterCount);
 			Assert.Equal("450", Text("UI Root/HUD/LeavesLabel"));
 			EndRun(s, 1234);
 			Assert.Equal("0", Text("UI Root/HUD/LifeLabel"));
@@ -256,6 +261,20 @@ public class ResultTests
 			Assert.NotNull(Session.Find("InfiniteModeGuide(Clone)"));
 			Assert.Equal("1,234", Text("InfiniteModeGuide(Clone)/My Point"));
 			Assert.Equal("1위", Text("UI Root/RankingUpCongratulation(Clone)/Ranking"));
+			Assert.Equal("2위", Text("UI Root/RankingUpCongratulation(Clone)/Past Ranking"));
+		}
+	}
+
+	[Fact]
+	public void AnInfiniteScoreThatCannotBeSentShowsTheErrorPopup()
+	{
+		using (Session s = new Session())
+		{
+			EnterInfiniteStage(s);
+			s.Server.Dispose();
+			EndRun(s, 300);
+			Assert.Null(Session.Find("UI Root/Camera/InfiniteResult(Clone)"));
+			Assert.Equal("error_message_gameresult", Text("Error(Clone)/Message"));
 		}
 	}
 
