@@ -65,8 +65,8 @@ public class CAlly : MonoBehaviour,ICancelable
 
         sprite = GetComponentInChildren<SpriteRenderer>();
         shotTransform = transform.FindChild("Animator").FindChild("ShotPos");
-        string shotBullet = CCommonDefine.GetShotBulletPrefabPath(unitName, level.ToString());
-        bulletPrefab = Resources.Load(shotBullet); 
+        string shotBulletPath = CCommonDefine.GetShotBulletPrefabPath(unitName, level.ToString());
+        bulletPrefab = Resources.Load(shotBulletPath); 
 
         shotEffect = transform.FindChild("Animator").FindChild("ShotEffect");
         shotEffectSpriteRenderer = shotEffect.GetComponent<SpriteRenderer>();
@@ -315,9 +315,9 @@ public class CAlly : MonoBehaviour,ICancelable
 
         // The target is the monster with the greatest movePercent. On a tie the earliest in the
         // overlap result is kept.
-        CMonster curMonster1 = totalAppearMonster[0].GetComponent<CMonster>();
-        targetMonsterTransform = curMonster1.gameObject.transform;
-        float maxMonsterMovePer = curMonster1.movePercent;
+        CMonster targetMonster = totalAppearMonster[0].GetComponent<CMonster>();
+        targetMonsterTransform = targetMonster.gameObject.transform;
+        float maxMonsterMovePer = targetMonster.movePercent;
 
         foreach (Collider2D tempMonster in totalAppearMonster)
         {
@@ -325,20 +325,19 @@ public class CAlly : MonoBehaviour,ICancelable
 
             if (curMonster.movePercent > maxMonsterMovePer)
             {
-                curMonster1 = curMonster;
+                targetMonster = curMonster;
                 maxMonsterMovePer = curMonster.movePercent;
-                targetMonsterTransform = curMonster1.gameObject.transform;
+                targetMonsterTransform = targetMonster.gameObject.transform;
             }
         }
         //타겟이된 몬스터 앞의 0.2초 뒤 위치 정보를 Shot에 넣어준다
         Vector3 shotTargetPos = targetMonsterTransform.FindChild("TargetPos").transform.position;
         // Aims ahead by normalDirection * shotTime * speed. E.g. speed 2 and shotTime 0.2 lead the
         // target by 0.4 units.
-        Vector3 shotTargetPos2 = shotTargetPos + (curMonster1.normalDirection * attackInfo.shotTime * curMonster1.monsterInfo.speed);
-        shotTargetPos = shotTargetPos2;
+        shotTargetPos += targetMonster.normalDirection * attackInfo.shotTime * targetMonster.monsterInfo.speed;
 
         attackInfo.targetMonsterPos = new Vector3(shotTargetPos.x, shotTargetPos.y, shotTargetPos.z);
-        attackInfo.targetMonsterId = curMonster1.monsterId;
+        attackInfo.targetMonsterId = targetMonster.monsterId;
 
         string shotAniName = CGameAngleUtils.ChooseAnimation6(shotTransform.position, attackInfo.targetMonsterPos);
         // Stored so the idle animation keeps facing the last shot direction.

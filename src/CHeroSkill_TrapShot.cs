@@ -53,11 +53,11 @@ public class CHeroSkill_TrapShot : CHeroSkill
 			return;
 		}
 		
-		Vector3 mousePos2d = Input.mousePosition;
+		Vector3 mousePos = Input.mousePosition;
 		
 		// Raycasting with a zero direction only collects colliders that overlap the touched world
 		// point, so every object under the finger is checked, not just the top one.
-		RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2)Camera.main.ScreenToWorldPoint(mousePos2d), Vector2.zero);
+		RaycastHit2D[] hits = Physics2D.RaycastAll((Vector2)Camera.main.ScreenToWorldPoint(mousePos), Vector2.zero);
 		
 		bool isGetRoadCollider = false;
 		
@@ -81,8 +81,8 @@ public class CHeroSkill_TrapShot : CHeroSkill
 		{
 			if(badSelectPrefab != null)
 			{ 
-				Vector3 mousePos3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                Vector3 badSelectPos = new Vector3(mousePos3.x, mousePos3.y, -5);
+				Vector3 mouseWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                Vector3 badSelectPos = new Vector3(mouseWorldPos.x, mouseWorldPos.y, -5);
 
                 // The bad-select marker sits at z -5 and is destroyed after 0.2 seconds, so it
                 // only flashes.
@@ -101,12 +101,11 @@ public class CHeroSkill_TrapShot : CHeroSkill
 	// 스킬 사용 발사
 	public override void SkillShot()
 	{
-		Vector3 shotPos3 = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector3 mouseWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		// The target keeps z at -5 because the camera's world point carries the camera depth.
-		shotPos = new Vector3(shotPos3.x, shotPos3.y, -5);
+		shotPos = new Vector3(mouseWorldPos.x, mouseWorldPos.y, -5);
 
-		string directionName = CGameAngleUtils.ChooseAnimation6(hero.shotTransform.position, shotPos);
-		hero.lastShotDirectionName = directionName;
+		hero.lastShotDirectionName = CGameAngleUtils.ChooseAnimation6(hero.shotTransform.position, shotPos);
 		
 		SkillAnimation(hero.lastShotDirectionName);
 	}

@@ -34,8 +34,8 @@ public class CHeroSkill_ZoneAttack : CHeroSkill
 		CGameSound.PalyEffectSound(skillAudioClip, hero.transform.position, 1.0f);
 
         // The effect is placed at z 1, at the hero's x and y.
-        Vector3 skillTransform = new Vector3(hero.transform.position.x, hero.transform.position.y, 1);
-        skillUseEffect = (GameObject)GameObject.Instantiate(skillUseEffectPrefab, skillTransform, Quaternion.identity);
+        Vector3 skillUsePos = new Vector3(hero.transform.position.x, hero.transform.position.y, 1);
+        skillUseEffect = (GameObject)GameObject.Instantiate(skillUseEffectPrefab, skillUsePos, Quaternion.identity);
 		skillUseEffect.SendMessage("CreateSkillAttackZoneTimer");
 		
 		// Completion is reported as soon as the zone effect is created, not when the zone timer

@@ -32,9 +32,9 @@ public class CInstantSelfBullet : CBullet
     {
         // Only colliders on the Monster layer inside multiArea are gathered; with none, the bullet
         // returns without sound, effect or destroy.
-        Collider2D[] collider2Ds = Physics2D.OverlapCircleAll(transform.position, attack_info.multiArea, 1 << LayerMask.NameToLayer("Monster"));
+        Collider2D[] monsters = Physics2D.OverlapCircleAll(transform.position, attack_info.multiArea, 1 << LayerMask.NameToLayer("Monster"));
         
-        if(collider2Ds.Length <= 0)
+        if(monsters.Length <= 0)
         {			
 			return;
 		}
@@ -45,14 +45,14 @@ public class CInstantSelfBullet : CBullet
         GameObject hitBoomCircle = (GameObject)GameObject.Instantiate(boomCircle, transform.position, Quaternion.identity);
         Destroy(hitBoomCircle, 0.5f);
 
-        foreach(Collider2D collider2D in collider2Ds)
+        foreach(Collider2D monster_collider in monsters)
         {
-        	if(collider2D.tag != "Monster") continue;
+        	if(monster_collider.tag != "Monster") continue;
         	
         	// Each monster gets its own copy so that changes made in HitMonster do not reach the
         	// others.
         	CAttackInfo copy_attack_info = new CAttackInfo(attack_info);
-        	collider2D.gameObject.SendMessage("HitMonster", copy_attack_info);
+        	monster_collider.gameObject.SendMessage("HitMonster", copy_attack_info);
         }
         
         // The bullet is removed right after the blast, because it hits on creation instead of in

@@ -7,7 +7,7 @@ using UnityEngine;
 public class CTargetAllyEffect : MonoBehaviour
 {
 	public bool isSlowShot = false;
-	protected int isSlowTouchCount = 0;
+	protected int slowTouchCount = 0;
 	
 	protected Animator animator;
 	protected CAlly allyUnit;
@@ -36,9 +36,9 @@ public class CTargetAllyEffect : MonoBehaviour
 
 		// Init sets the count to 1, so a single tap ends the slow. A larger start count would need
 		// more taps.
-		isSlowTouchCount--;
+		slowTouchCount--;
 
-		if (isSlowTouchCount > 0)
+		if (slowTouchCount > 0)
 		{ return; }
 
 		// 터치 이펙트 사라지게 함
@@ -47,7 +47,7 @@ public class CTargetAllyEffect : MonoBehaviour
 		// Restores speed to 1, not to the speed the ally had before.
 		allyUnit.animator.speed = 1f;
 		isSlowShot = false;
-		isSlowTouchCount = 0;
+		slowTouchCount = 0;
 	}
 
 	public void InitTargetAllyEffect(CAlly ally)
@@ -58,7 +58,7 @@ public class CTargetAllyEffect : MonoBehaviour
 
 		allyUnit.animator.speed = 0.5f;
 		isSlowShot = true;
-		isSlowTouchCount = 1;
+		slowTouchCount = 1;
 
 		// Drawn one sorting order above the ally and moved 2 units nearer on z, so it sits in
 		// front of the ally.

@@ -94,8 +94,7 @@ public class CTotem_WalkAttack : CTotem
         // toward its start.
         if (isReverse)
         {
-            float move_speed = -moveSpeed;
-            distance += move_speed * Time.deltaTime;
+            distance -= moveSpeed * Time.deltaTime;
         }
         else
         {

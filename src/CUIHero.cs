@@ -31,26 +31,26 @@ public class CUIHero : MonoBehaviour {
 	/// Selected heroes show no lock. Bought heroes show as unselected. Other heroes show an open
 	/// lock once the star count reaches heroLockStar.
 	/// </summary>
-	public void SetHero(CHeroInfo heroDic) {
+	public void SetHero(CHeroInfo heroInfo) {
 		
 		transform.localScale = new Vector3(1f, 1f, 1f);
 		// The object name is set to the hero name because OnClick passes it to setHero.
-		gameObject.name = heroDic.heroName;
-		face.spriteName = heroDic.heroFaceSprite;
+		gameObject.name = heroInfo.heroName;
+		face.spriteName = heroInfo.heroFaceSprite;
 		
 		userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 		
 		Debug.Log("starCount = " + userInfo.getStarCount());
 		
 		int starCount = userInfo.getStarCount();
-		int lockStarCount = int.Parse(heroDic.heroLockStar);
+		int lockStarCount = int.Parse(heroInfo.heroLockStar);
 		
-		if(heroDic.heroSelect) {
+		if(heroInfo.heroSelect) {
 			selected.SetActive(true);
 			
 			lockOpen.SetActive(false);
 			lockClose.SetActive(false);
-		} else if(heroDic.heroBuy) {
+		} else if(heroInfo.heroBuy) {
 			selected.SetActive(false);
 			lockOpen.SetActive(false);
 			lockClose.SetActive(false);
@@ -68,9 +68,9 @@ public class CUIHero : MonoBehaviour {
 			}
 		}
 		
-		star.text = heroDic.heroLockStar;
+		star.text = heroInfo.heroLockStar;
 		
-		transform.localPosition = heroDic.heroVector;
+		transform.localPosition = heroInfo.heroVector;
 	}
 	
 	public void CancelSelect() {

@@ -21,25 +21,25 @@ public class CUIHeroMgr : MonoBehaviour {
 	/// The selected badge shows as active for the chosen hero and as disabled for a bought one; it
 	/// is hidden for heroes not yet bought.
 	/// </summary>
-	public void SetHero(CHeroInfo heroDic) {
+	public void SetHero(CHeroInfo heroInfo) {
 		
 		transform.localScale = new Vector3(1f, 1f, 1f);
-		gameObject.name = heroDic.heroName;
+		gameObject.name = heroInfo.heroName;
 		
 		
-		transform.localPosition = heroDic.heroVector;
+		transform.localPosition = heroInfo.heroVector;
 		
-		heroSprite.spriteName = heroDic.heroSprite;
+		heroSprite.spriteName = heroInfo.heroSprite;
 		heroSelected.gameObject.SetActive(true);
 		
-		if(heroDic.heroSelect) {
+		if(heroInfo.heroSelect) {
 			heroSelected.spriteName = "gui_hero book_selected_ko_btn";
 			
 			heroFrame.gameObject.SetActive(true);
 			
 			gameObject.GetComponent<UIToggle>().value = true;
 			
-		} else if(heroDic.heroBuy) {
+		} else if(heroInfo.heroBuy) {
 			heroSelected.spriteName = "gui_hero book_selected_ko_btn_disable";
 		} else {
 			heroSelected.gameObject.SetActive(false);
@@ -50,7 +50,7 @@ public class CUIHeroMgr : MonoBehaviour {
 	void OnClick() {
 		// Needs the hero book instance to exist under its default clone name; the hero is looked
 		// up by this object's name.
-		CHeroBookMgr herbook = GameObject.Find("HeroBookPref(Clone)").GetComponent<CHeroBookMgr>();
-		herbook.setHeroInfo(gameObject.name);
+		CHeroBookMgr heroBook = GameObject.Find("HeroBookPref(Clone)").GetComponent<CHeroBookMgr>();
+		heroBook.setHeroInfo(gameObject.name);
 	}
 }
