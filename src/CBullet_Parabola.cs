@@ -52,10 +52,10 @@ public class CBullet_Parabola : CBullet
     
     public void MonsterSplashAttack()
     {
-        Vector2 v2 = new Vector2(attackInfo.targetMonsterPos.x, attackInfo.targetMonsterPos.y);
+        Vector2 splashCenter = new Vector2(attackInfo.targetMonsterPos.x, attackInfo.targetMonsterPos.y);
         // The layer mask and the tag check below both restrict hits to monsters. Each monster gets
         // its own copy of attackInfo.
-        Collider2D[] coll = Physics2D.OverlapCircleAll(v2, attackInfo.multiArea, 1 << LayerMask.NameToLayer("Monster"));
+        Collider2D[] coll = Physics2D.OverlapCircleAll(splashCenter, attackInfo.multiArea, 1 << LayerMask.NameToLayer("Monster"));
         
         foreach(Collider2D col in coll)
         {

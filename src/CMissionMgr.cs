@@ -76,14 +76,14 @@ public class CMissionMgr : MonoBehaviour {
 	
 	public void buttonClicked(){
 		Debug.Log("확인");
-		GameObject temp = (GameObject)GameObject.Instantiate(BirthPref, new Vector3(0,0,0), Quaternion.identity);
+		GameObject birthPopup = (GameObject)GameObject.Instantiate(BirthPref, new Vector3(0,0,0), Quaternion.identity);
 		// Looks up the spawned prefab by object name. This depends on the BirthPref prefab
 		// instance being named "Birth registration".
-		CBirthRegistration cbr = GameObject.Find ("Birth registration").GetComponent<CBirthRegistration>();
-		cbr.stageId = userInfo.getStageId();
-		temp.transform.parent = GameObject.Find("UI Root").transform;
-		temp.transform.localPosition = new Vector3(1f,1f,1f);
-		temp.transform.localScale = new Vector3(1f,1f,1f);
+		CBirthRegistration birthRegistration = GameObject.Find ("Birth registration").GetComponent<CBirthRegistration>();
+		birthRegistration.stageId = userInfo.getStageId();
+		birthPopup.transform.parent = GameObject.Find("UI Root").transform;
+		birthPopup.transform.localPosition = new Vector3(1f,1f,1f);
+		birthPopup.transform.localScale = new Vector3(1f,1f,1f);
 		
 		GameObject.Destroy(gameObjectMission);
 	}
@@ -185,22 +185,22 @@ public class CMissionMgr : MonoBehaviour {
 	}
 	
 	public static void missionOpen(Dictionary<string, object> mission, bool start){
-		GameObject tempTemp = (GameObject)GameObject.Instantiate(Resources.Load(MJCommonDefine.MISSION_PREFAB_PATH), new Vector3(0,0,0), Quaternion.identity);
-		CMissionMgr mission1Mgr = tempTemp.GetComponent<CMissionMgr>();
-		mission1Mgr.setMission(mission, start);
+		GameObject missionPopup = (GameObject)GameObject.Instantiate(Resources.Load(MJCommonDefine.MISSION_PREFAB_PATH), new Vector3(0,0,0), Quaternion.identity);
+		CMissionMgr missionMgr = missionPopup.GetComponent<CMissionMgr>();
+		missionMgr.setMission(mission, start);
 	}
 	
 	public static Dictionary<string, object> getMissionDic(string stage_id, string stage_level, bool start){
-		UserInfo temp = GameObject.Find("GameInfo").GetComponent<UserInfo>();
-		string missionlevel = temp.getStageMissionLevel(stage_id, stage_level);
+		UserInfo user_info = GameObject.Find("GameInfo").GetComponent<UserInfo>();
+		string missionlevel = user_info.getStageMissionLevel(stage_id, stage_level);
 		// When all three missions at the current level are "O" and a battle is starting, the level
 		// goes up by one and the flags reset to X. Example: "1-O-O-O" becomes "2-X-X-X". Only the
 		// first character is read as the level, so levels above 9 would not parse correctly.
 		if(missionlevel.Contains("O-O-O")&start){
-			int stageLevel = int.Parse(missionlevel.Substring(0,1));
-			int level = stageLevel+1;
+			int currentLevel = int.Parse(missionlevel.Substring(0,1));
+			int level = currentLevel+1;
 			missionlevel = ""+level+"-X-X-X";
-			temp.setStageMissionLevelStr(stage_id, stage_level, missionlevel);
+			user_info.setStageMissionLevelStr(stage_id, stage_level, missionlevel);
 		}
 		
 		TextAsset textAsset = (TextAsset)Resources.Load("Stage/Datas/stage"+stage_id+"/mission_"+stage_level, typeof(TextAsset));
@@ -208,24 +208,24 @@ public class CMissionMgr : MonoBehaviour {
         string str = textAsset.text;
 		string[] splitMissionLevel = missionlevel.Split('-');
 		// The mission level is 1-based, while the JSON array is 0-based. Level 2 selects
-		// sel_List[1].
+		// missionLevelList[1].
 		int missionMapLevel = int.Parse(splitMissionLevel[0].ToString())-1;
-		List<object> sel_List = (List<object>)Json.Deserialize(str);
+		List<object> missionLevelList = (List<object>)Json.Deserialize(str);
 		
-		if(sel_List.Count>missionMapLevel){
-			Dictionary<string, object> mission1Map = (Dictionary<string, object>)sel_List[missionMapLevel];
+		if(missionLevelList.Count>missionMapLevel){
+			Dictionary<string, object> levelMissionMap = (Dictionary<string, object>)missionLevelList[missionMapLevel];
 			int count=1;
 			// Applies the O/X flags in dictionary enumeration order, so the order of the JSON keys
 			// must match the order of the flags in the level string. More than three missions
 			// would index past the split array and throw.
-			foreach (KeyValuePair<string, object> one in mission1Map) {
+			foreach (KeyValuePair<string, object> one in levelMissionMap) {
 				Dictionary<string, object> oneMission = (Dictionary<string, object>)one.Value;
 				if(splitMissionLevel[count]=="O"){
 					oneMission["complated"] = "True";
 				}
 				count++;
 			}
-			return mission1Map;
+			return levelMissionMap;
 		}
 		// Returns null when the level has no matching entry in the mission file. Callers must
 		// handle this.

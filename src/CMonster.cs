@@ -83,8 +83,8 @@ public class CMonster : MonoBehaviour
 
     protected virtual void Awake()
     {
-        animator = (Animator)this.GetComponentInChildren<Animator>();
-        sprite = (SpriteRenderer)this.GetComponentInChildren<SpriteRenderer>();
+        animator = this.GetComponentInChildren<Animator>();
+        sprite = this.GetComponentInChildren<SpriteRenderer>();
 
         reverseDebuffMarkPrefab = Resources.Load(CCommonDefine.GetDebuffEffectReverseMarkPrefabPath());
     }
@@ -886,10 +886,10 @@ public class CMonster : MonoBehaviour
 
         Destroy( healMark, 0.7f );
 
-        // This local is the table entry, the full-hp reference; this.monsterInfo is the instance.
+        // origin_monster_info is the table entry (full hp); this.monsterInfo is the instance.
         // A max of 200 with percent 25 heals 50, capped at 200.
-        CMonsterInfo monsterInfo = monsterInfoLoader.monsterInfoMap[monsterName];
-        float health_point = monsterInfo.hp;
+        CMonsterInfo origin_monster_info = monsterInfoLoader.monsterInfoMap[monsterName];
+        float health_point = origin_monster_info.hp;
 
         float heal_value = (health_point * percent)/100f;
 

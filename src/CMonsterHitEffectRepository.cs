@@ -28,8 +28,7 @@ public class CMonsterHitEffectRepository : MonoBehaviour {
 			return hitEffectMap [effect_name];
 		}
 
-		Object res = Resources.Load (CCommonDefine.GetShotHitEffectPrefab (effect_name));
-		return res;
+		return Resources.Load (CCommonDefine.GetShotHitEffectPrefab (effect_name));
 	}
 
 }

@@ -329,7 +329,7 @@ public class CStageInfo : MonoBehaviour
 			stageId = userInfo.getStageId();
 			userId = userInfo.getUserId();
 
-			CStage test = userInfo.getStage(userInfo.getStageId());
+			CStage stage = userInfo.getStage(userInfo.getStageId());
 			
 			// Stage 0 ignores saved preferences: fixed hero, beginner level, easy game level, 100
 			// lives, no resources or jewels, and three helpers locked.
@@ -371,15 +371,15 @@ public class CStageInfo : MonoBehaviour
 				Debug.Log("game level : " + gameLevel.ToLower());
 
 				// 나무부족 캐릭터들은 일시적으로 Lock되어있는 상태로 가지고 있다가 지운다.
-				if (test != null)
+				if (stage != null)
 				{
 					// The dictionary must hold a List<object> for this stageLevel. A missing key
 					// throws, and every name in the list is locked.
-					List<object> treepple_list = (List<object>)test.limitTreepeopleDic[stageLevel];
+					List<object> limit_treepeople_list = (List<object>)stage.limitTreepeopleDic[stageLevel];
 					
-					for (int count = 0; count < treepple_list.Count; count++)
+					for (int count = 0; count < limit_treepeople_list.Count; count++)
 					{
-						string tree_people_name = treepple_list[count].ToString();
+						string tree_people_name = limit_treepeople_list[count].ToString();
 						LockMenuItem(tree_people_name);
 					}
 				}

@@ -58,17 +58,17 @@ public class CWaveInfoLoader : MonoBehaviour
         waves_info_filepath_arr[2] = CCommonDefine.GetStageWaveInfoFilePath(stageInfo.stageName, "master");
         List<Dictionary<string, CWaveInfo>> wave_list = new List<Dictionary<string, CWaveInfo>>();
 
-		Dictionary<string, CWaveInfo> waveInfo = null;
+		Dictionary<string, CWaveInfo> levelWaveMap = null;
 
 		for(int map_num = 0; map_num < 3; map_num++)
 		{
-			waveInfo = CreateWaveMap(waves_info_filepath_arr[map_num]);
-			if(waveInfo == null)
+			levelWaveMap = CreateWaveMap(waves_info_filepath_arr[map_num]);
+			if(levelWaveMap == null)
 			{
 				Debug.Log("Wave Info Load Fail!!");
 				return false;
 			}
-            wave_list.Add(waveInfo);
+            wave_list.Add(levelWaveMap);
 		}
 
         // The beginner file sets the wave count. Expert and master need at least as many waves, or
@@ -137,8 +137,8 @@ public class CWaveInfoLoader : MonoBehaviour
 		Dictionary<string, CWaveInfo> waveMap = new Dictionary<string, CWaveInfo>();
 
 		TextAsset asset = (TextAsset)Resources.Load(waves_info_filepath, typeof(TextAsset));
-		string xmlString = asset.text;
-		List<object> waveList = (List<object>)Json.Deserialize(xmlString);
+		string jsonString = asset.text;
+		List<object> waveList = (List<object>)Json.Deserialize(jsonString);
 		waveCount = waveList.Count;
 		int waveIndex = 1;
 		foreach(object obj in waveList)
@@ -152,19 +152,19 @@ public class CWaveInfoLoader : MonoBehaviour
 			}
 			// The "presentation" key must exist or the indexer throws. A null value keeps show
 			// time 0 and empty names.
-			Dictionary<string, object> waveInfo = (Dictionary<string, object>)wave["presentation"];
+			Dictionary<string, object> presentation = (Dictionary<string, object>)wave["presentation"];
 			float showTime = 0;
 			string wavePresentationTagName = string.Empty;
 			string wavePresentationMethodName = string.Empty;
 			float tempval = 0;
-			if(waveInfo != null)
+			if(presentation != null)
 			{
-				string tempShowTimeString = (string)waveInfo["show_time"];
+				string tempShowTimeString = (string)presentation["show_time"];
 				// show_time is read as a string; text that doesn't parse gives 0.
 				result = float.TryParse(tempShowTimeString, NumberStyles.Float, CultureInfo.InvariantCulture, out tempval);
 				showTime = result ? tempval : 0;
-				wavePresentationTagName = (string)waveInfo["tag_name"];
-				wavePresentationMethodName = (string)waveInfo["method_name"];
+				wavePresentationTagName = (string)presentation["tag_name"];
+				wavePresentationMethodName = (string)presentation["method_name"];
 			}
 			string sirenType = (string)wave["siren_type"];
 			// ToString lets next_delay_time be a JSON number or a string; text that doesn't parse
@@ -176,9 +176,9 @@ public class CWaveInfoLoader : MonoBehaviour
 			partList = (List<object>)wave["parts"];
 			// Each part adds its monster_list length, e.g. parts of 3 and 5 monsters give 8.
 			int partMonsterCount = 0;
-			foreach(object obj2 in partList)
+			foreach(object partObj in partList)
 			{
-				Dictionary<string, object> part = (Dictionary<string, object>)obj2;
+				Dictionary<string, object> part = (Dictionary<string, object>)partObj;
 				List<object> monsterList = (List<object>)part["monster_list"];
 				partMonsterCount += monsterList.Count;
 			}
@@ -210,8 +210,8 @@ public class CWaveInfoLoader : MonoBehaviour
 		string waves_info_filepath = CCommonDefine.GetStageWaveInfoFilePath(stageInfo.stageName, stageInfo.stageLevel);
 		Debug.Log("wave info file path : " + waves_info_filepath);
 		TextAsset asset = (TextAsset)Resources.Load(waves_info_filepath, typeof(TextAsset));
-		string xmlString = asset.text;
-		List<object> waveList = (List<object>)Json.Deserialize(xmlString);
+		string jsonString = asset.text;
+		List<object> waveList = (List<object>)Json.Deserialize(jsonString);
 		waveCount = waveList.Count;
 		int waveIndex = 1;
 		foreach (object obj in waveList)
@@ -222,18 +222,18 @@ public class CWaveInfoLoader : MonoBehaviour
 			{
 				return false;
 			}
-			Dictionary<string, object> waveInfo = (Dictionary<string, object>)wave["presentation"];
+			Dictionary<string, object> presentation = (Dictionary<string, object>)wave["presentation"];
 			float showTime = 0;
 			string wavePresentationTagName = string.Empty;
 			string wavePresentationMethodName = string.Empty;
 			float tempval = 0;
-			if (waveInfo != null)
+			if (presentation != null)
 			{
-				string tempShowTimeString = (string)waveInfo["show_time"];
+				string tempShowTimeString = (string)presentation["show_time"];
 				result = float.TryParse(tempShowTimeString, NumberStyles.Float, CultureInfo.InvariantCulture, out tempval);
 				showTime = result ? tempval : 0;
-				wavePresentationTagName = (string)waveInfo["tag_name"];
-				wavePresentationMethodName = (string)waveInfo["method_name"];
+				wavePresentationTagName = (string)presentation["tag_name"];
+				wavePresentationMethodName = (string)presentation["method_name"];
 			}
 			string sirenType = (string)wave["siren_type"];
 			result = float.TryParse(wave["next_delay_time"].ToString(), out tempval);
@@ -242,9 +242,9 @@ public class CWaveInfoLoader : MonoBehaviour
 			string popupName = (string)wave["popup_name"];
 			partList = (List<object>)wave["parts"];
 			int partMonsterCount = 0;
-			foreach (object obj2 in partList)
+			foreach (object partObj in partList)
 			{
-				Dictionary<string, object> part = (Dictionary<string, object>)obj2;
+				Dictionary<string, object> part = (Dictionary<string, object>)partObj;
 				List<object> monsterList = (List<object>)part["monster_list"];
 				partMonsterCount += monsterList.Count;
 			}
