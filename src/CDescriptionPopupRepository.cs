@@ -17,9 +17,7 @@ public class CDescriptionPopupRepository : MonoBehaviour
             return treePeopleDescPopupMap[treepeople_name];
         }
         // On a miss, loads from Resources. The result is null if no asset exists at the path.
-        Object retObj = Resources.Load(CCommonDefine.GetTreePeopleDescriptionPopupPrefabPath(treepeople_name));
-        
-        return retObj;
+        return Resources.Load(CCommonDefine.GetTreePeopleDescriptionPopupPrefabPath(treepeople_name));
     }
     
 }

@@ -21,9 +21,9 @@ public class CFence : MonoBehaviour
 	void Start ()
 	{
 		stageInfo = GameObject.Find("GameStageInfo").GetComponent<CStageInfo>();
-		GameObject obj = GameObject.Find("GameModules");
-		gameLevel = obj.GetComponent<CGameLevel>();
-		hitEffectRepository = obj.GetComponent<CMonsterHitEffectRepository>();
+		GameObject gameModules = GameObject.Find("GameModules");
+		gameLevel = gameModules.GetComponent<CGameLevel>();
+		hitEffectRepository = gameModules.GetComponent<CMonsterHitEffectRepository>();
 		
 		//초기 체력의 값을 저장
 		originalLifeCount = stageInfo.lifeCount;
@@ -80,16 +80,16 @@ public class CFence : MonoBehaviour
         Instantiate(effectPrefab, effectPos, Quaternion.identity);
         CGameSetting.DoVibration();
 		
-		int lefCount = stageInfo.lifeCount;
-		lefCount -= minus_lifecount;
+		int lifeCount = stageInfo.lifeCount;
+		lifeCount -= minus_lifecount;
 		
 		// Life never goes below zero.
-		if(lefCount < 0)
+		if(lifeCount < 0)
 		{
-			lefCount = 0;
+			lifeCount = 0;
 		}
 		
-		stageInfo.lifeCount = lefCount;
+		stageInfo.lifeCount = lifeCount;
 		
 		babyTree.SendMessage("Hit", minus_lifecount); //animation 호출
 		

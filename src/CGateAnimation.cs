@@ -94,7 +94,7 @@ public class CGateAnimation : MonoBehaviour {
 				GameObject gameCamera = GameObject.Find("Camera");
                 GameObject infiniteResultObject = (GameObject)Instantiate(InfiniteResultPrefab, gameCamera.transform.position, Quaternion.identity);
 				infiniteResultObject.transform.parent = gameCamera.transform;
-				infiniteResultObject.transform.localScale = new Vector3(1, 1, 1); ;
+				infiniteResultObject.transform.localScale = new Vector3(1, 1, 1);
 
 				CinfiniteResultMgr infiniteResultMgr = infiniteResultObject.GetComponent<CinfiniteResultMgr>();
 
@@ -102,9 +102,9 @@ public class CGateAnimation : MonoBehaviour {
 				// 456 = 0.26973, times 10000 = 2697, over 100 = 26.97 (shown as "26.97%"). A score
 				// of zero throws on division.
 				float tempRatio = float.Parse(requestResultDic["infinitescore"].ToString()) / int.Parse(requestResultDic["score"].ToString());
-				int tempRatio2 =  (int)(tempRatio * 10000);
+				int scaledRatio =  (int)(tempRatio * 10000);
 				
-				float myRatio = tempRatio2 / 100f;
+				float myRatio = scaledRatio / 100f;
 				
 				// Rankings from the server are incremented before display, so a server value of 0
 				// shows as 1위.

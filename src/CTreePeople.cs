@@ -220,34 +220,28 @@ public class CTreePeople : CAlly, ICancelable
         // give 1.2; the next factor of 0.2 gives 1.4.
         float upgrade_up_value = treePeopleInfo.upgradeInfo[level - 1].colliderArea;
         float upgrade_value = defaultAttackInfo.colliderArea * upgrade_up_value;
-        float real_upgrade_collider = attackInfo.colliderArea + upgrade_value;
 
-        return real_upgrade_collider;
+        return attackInfo.colliderArea + upgrade_value;
     }
 
     public float GetDamageUpgradeValue()
     {
         // Damage is replaced outright by the table value, not added.
-        float upgrade_up_value = treePeopleInfo.upgradeInfo[level - 1].damageValue;
-
-        return upgrade_up_value;
+        return treePeopleInfo.upgradeInfo[level - 1].damageValue;
     }
 
     public float GetMoveAttackSpeedUpgradeValue()
     {
         float upgrade_up_value = treePeopleInfo.upgradeInfo[level - 1].moveDelaySpeed;
         float upgrade_value = defaultAttackInfo.moveDelaySpeed * upgrade_up_value;
-        float real_upgrade_collider = attackInfo.moveDelaySpeed + upgrade_value;
 
-        return real_upgrade_collider;
+        return attackInfo.moveDelaySpeed + upgrade_value;
     }
     
     public float GetMoveAttackDelayTimeUpgradeValue()
     {
         // Delay time is replaced by the table value, not added.
-        float upgrade_up_value = treePeopleInfo.upgradeInfo[level - 1].moveDelayTime;
-
-        return upgrade_up_value;
+        return treePeopleInfo.upgradeInfo[level - 1].moveDelayTime;
     }
 
     /// <summary>
@@ -323,12 +317,12 @@ public class CTreePeople : CAlly, ICancelable
     /// </summary>
     public override void DoDestroy()
     {
-        int position_id = 0;
+        int reset_level = 0;
         GameObject position_obj = positionFactory.GetTreePeoplePosition(positionId);
         if (position_obj != null)
         {
             // Passing 0 resets the build position.
-            position_obj.SendMessage("ChangeTreePeoplePosition", position_id);
+            position_obj.SendMessage("ChangeTreePeoplePosition", reset_level);
         }
 
         int build_leave = 0;

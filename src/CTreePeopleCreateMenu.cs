@@ -41,14 +41,14 @@ public class CTreePeopleCreateMenu : CMenu
 		menuItemPrefabMap.Add ("IndianBoyLock", indianBoyMenuItemLockPrefab);
 		
 		// All four lock entries load the same lock prefab path; only the map keys differ.
-		toyaMenuItemPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
-		menuItemPrefabMap.Add ("ToyaLock", toyaMenuItemPrefab);
+		toyaMenuItemLockPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
+		menuItemPrefabMap.Add ("ToyaLock", toyaMenuItemLockPrefab);
 		
-		ivyGirlMenuItemPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
-		menuItemPrefabMap.Add ("IvyGirlLock", ivyGirlMenuItemPrefab);
+		ivyGirlMenuItemLockPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
+		menuItemPrefabMap.Add ("IvyGirlLock", ivyGirlMenuItemLockPrefab);
 		
-		redFoxMenuItemPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
-		menuItemPrefabMap.Add ("RedFoxLock", redFoxMenuItemPrefab);
+		redFoxMenuItemLockPrefab = Resources.Load (CCommonDefine.LOCK_MENUITEM_PREFAB_PATH);
+		menuItemPrefabMap.Add ("RedFoxLock", redFoxMenuItemLockPrefab);
 		
 		
 		// 메뉴의 좌표를 여기서 잡아준다.
@@ -144,15 +144,14 @@ public class CTreePeopleCreateMenu : CMenu
 		// Throws if the name is not in the loaded info map; names come from the menu items, which
 		// must use the same keys.
 		CTreePeopleInfo info = treePeopleInfoLoader.treePeopleInfoMap [name];
-		float kAtkArea = info.attackInfo.colliderArea;
-		attackArea.SendMessage ("SetAreaSize", kAtkArea);
+		attackArea.SendMessage ("SetAreaSize", info.attackInfo.colliderArea);
 		// set parent
 		attackArea.transform.parent = this.transform;
-		Object treepeoplePrefab = decorationMap [name];
+		Object decorationPrefab = decorationMap [name];
 		position = new Vector3 (this.transform.position.x, this.transform.position.y - 0.4f, this.transform.position.z + 1.0f);
 		// Both previews are parented to the menu, so they go away with it when the menu is
 		// destroyed.
-		decoration = (GameObject)Instantiate (treepeoplePrefab, position, Quaternion.identity);
+		decoration = (GameObject)Instantiate (decorationPrefab, position, Quaternion.identity);
 		// set parent
 		decoration.transform.parent = this.transform;
 	}

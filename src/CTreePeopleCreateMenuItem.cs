@@ -15,11 +15,11 @@ public class CTreePeopleCreateMenuItem : CMenuItem
 		treePeopleInfoLoader = GameObject.Find("GameDatas").GetComponent<CTreePeopleInfoLoader>();
 		treePeopleInfo = treePeopleInfoLoader.treePeopleInfoMap [itemName];
 		
-		// hp
-		string hp = CCommonDefine.GetStageTreePeopleCostFilePath (treePeopleInfo.createLeave.ToString ());
-		Transform titleItem = transform.FindChild ("CostSprite");
-		SpriteRenderer costSpriteRenderer = titleItem.GetComponent<SpriteRenderer> ();
-		costSpriteRenderer.sprite = Resources.Load (hp, typeof(Sprite)) as Sprite;
+		// cost
+		string costSpritePath = CCommonDefine.GetStageTreePeopleCostFilePath (treePeopleInfo.createLeave.ToString ());
+		Transform costSprite = transform.FindChild ("CostSprite");
+		SpriteRenderer costSpriteRenderer = costSprite.GetComponent<SpriteRenderer> ();
+		costSpriteRenderer.sprite = Resources.Load (costSpritePath, typeof(Sprite)) as Sprite;
 	}
 	
 	// Update is called once per frame
@@ -36,9 +36,7 @@ public class CTreePeopleCreateMenuItem : CMenuItem
 	
 	public override bool SetConfirm()
 	{
-		bool ret = base.SetConfirm ();
-		
-		return ret;
+		return base.SetConfirm ();
 	}
 	
 	public void CheckCanPurchaseMenuItem()

@@ -35,18 +35,18 @@ public class CTreePeopleDescriptionPopup : MonoBehaviour {
 		// Level 1 maps to index 0; a level of 0 or beyond the sprite count throws.
 		spriteRenderer.sprite = (Sprite)descriptionSprites [level -1];
 		
-		// Uses the grandparent, the menu holding the item, to decide the side.
-		GameObject TmpPosition = this.transform.parent.parent.gameObject;
+		// Uses the grandparent, the frame of the menu holding the item, to decide the side.
+		GameObject menuFrame = this.transform.parent.parent.gameObject;
 		Vector3 TmpTargetPos;
 		
 		//벨류가 양수면
-		if(TmpPosition.transform.position.x > 0 )
+		if(menuFrame.transform.position.x > 0 )
 		{
-			TmpTargetPos = new Vector3(TmpPosition.transform.position.x - 4.5f , TmpPosition.transform.position.y , TmpPosition.transform.position.z );		
+			TmpTargetPos = new Vector3(menuFrame.transform.position.x - 4.5f , menuFrame.transform.position.y , menuFrame.transform.position.z );		
 		}
 		else
 		{
-			TmpTargetPos = new Vector3(TmpPosition.transform.position.x + 4.5f , TmpPosition.transform.position.y , TmpPosition.transform.position.z );		
+			TmpTargetPos = new Vector3(menuFrame.transform.position.x + 4.5f , menuFrame.transform.position.y , menuFrame.transform.position.z );		
 		}		
 		
 		this.transform.position = TmpTargetPos;

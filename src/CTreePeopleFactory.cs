@@ -34,9 +34,7 @@ public class CTreePeopleFactory : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		string resourcesPath = CCommonDefine.EDITOR_RESOURCES_PATH;
-		
-		indianBoyPrefab = CAssetbundle.Load("Stage/Prefabs/TreePeople/IndianBoy");
+		indianBoyPrefab = CAssetbundle.Load(CCommonDefine.INDIANBOY_PREFAB_PATH);
 		
 		toyaPrefab = CAssetbundle.Load(CCommonDefine.TOYA_PREFAB_PATH);
 		ivyGirlPrefab = CAssetbundle.Load(CCommonDefine.IVYGIRL_PREFAB_PATH);
@@ -137,7 +135,7 @@ public class CTreePeopleFactory : MonoBehaviour {
 			return null;
 		}
 		
-		return (GameObject)treePeople;
+		return treePeople;
 	}
 	
 	public Dictionary<string, GameObject> GetTreePeopleMap()

@@ -80,13 +80,13 @@ public class CTreePeoplePosition : CPosition
 		// The menu sits 0.4 above the position and 3.0 closer in z so it covers it.
 		Vector3 position = new Vector3 (this.transform.position.x, this.transform.position.y + 0.4f, this.transform.position.z - 3.0f);
 		menu = (GameObject)Instantiate (menuPrefab, position, Quaternion.identity);
-		CTreePeopleCreateMenu menuInfo = menu.GetComponent<CTreePeopleCreateMenu>();
+		CTreePeopleCreateMenu createMenu = menu.GetComponent<CTreePeopleCreateMenu>();
 
 		if (menu == null) 
 		{
 			return;
 		}
-		menuInfo.InitTreePeopleCreateMenu (positionId, stageInfo.episodeCreateTreePeopleNames);
+		createMenu.InitTreePeopleCreateMenu (positionId, stageInfo.episodeCreateTreePeopleNames);
 
 		tutorialManager.EndTutorialHototoBuild1 ();
 		tutorialManager.EndTutorialAddHototoBuild ();

@@ -71,10 +71,10 @@ public class CTreePeopleUpgradeMenuItem : CMenuItem
 			upgradeCost = 0;
 		}
 		
-		string leave = CCommonDefine.GetStageTreePeopleCostFilePath (upgrade_cost);
-		Transform titleItem = transform.FindChild ("CostSprite");
-		SpriteRenderer costSpriteRenderer = titleItem.GetComponent<SpriteRenderer> ();
-		costSpriteRenderer.sprite = Resources.Load (leave, typeof(Sprite)) as Sprite;
+		string costSpritePath = CCommonDefine.GetStageTreePeopleCostFilePath (upgrade_cost);
+		Transform costSprite = transform.FindChild ("CostSprite");
+		SpriteRenderer costSpriteRenderer = costSprite.GetComponent<SpriteRenderer> ();
+		costSpriteRenderer.sprite = Resources.Load (costSpritePath, typeof(Sprite)) as Sprite;
 	}
 	
 	protected void MenuItemTouch ()
@@ -98,8 +98,8 @@ public class CTreePeopleUpgradeMenuItem : CMenuItem
 				CGameSound.PalyEffectSound(confirmAudioClip, this.transform.position, 1.0f );
 				// Assumes a defender exists at this position; FindTreePeople throws for an unknown
 				// id.
-				CTreePeople treePeopleInfo = treePeopleFactory.FindTreePeople(ownerPositionId).GetComponent<CTreePeople>();
-				Object descprefab = descPopupRepository.GetTreePeopleDescriptionPopupPrefab(treePeopleInfo.unitName);
+				CTreePeople treePeople = treePeopleFactory.FindTreePeople(ownerPositionId).GetComponent<CTreePeople>();
+				Object descprefab = descPopupRepository.GetTreePeopleDescriptionPopupPrefab(treePeople.unitName);
 
 				if (descriptionPopup == null) 
 				{
@@ -107,7 +107,7 @@ public class CTreePeopleUpgradeMenuItem : CMenuItem
 					descriptionPopup.transform.parent = this.transform;
 					// Shows the description for the next level: a level 1 defender gets the level
 					// 2 sheet.
-					descriptionPopup.SendMessage ("ChangeTreePeopleDescriptionPopupLevel", (treePeopleInfo.level + 1));
+					descriptionPopup.SendMessage ("ChangeTreePeopleDescriptionPopupLevel", (treePeople.level + 1));
 				}
 
 				this.transform.root.SendMessage("UpgradeConfirm");

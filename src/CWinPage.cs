@@ -146,9 +146,9 @@ public class CWinPage : MonoBehaviour {
 		// object named "Birth registration".
 		GameObject child = (GameObject) Instantiate(BirthPref, new Vector3(0,0,0), Quaternion.identity);
 		
-		CBirthRegistration birthName = GameObject.Find("Birth registration").GetComponent<CBirthRegistration>();
+		CBirthRegistration birthRegistration = GameObject.Find("Birth registration").GetComponent<CBirthRegistration>();
 		
-		birthName.stageId = stageId;
+		birthRegistration.stageId = stageId;
 
 		// Reparented under UI Root, and scale reset to 1 after the reparent.
 		child.transform.parent = GameObject.Find("UI Root").transform;

@@ -68,17 +68,17 @@ public class CinfiniteResultMgr : MonoBehaviour {
 		Application.LoadLevel("MenuScene");
 	}
 	public void goRankingUp() {
-		GameObject obj = GameObject.Find("Camera");
-		Object prefTemp = Resources.Load(MJCommonDefine.RANKINGUP_RESULT_PREFAB_PATH);
-		GameObject resultObj = Instantiate(prefTemp, obj.transform.position, Quaternion.identity) as GameObject;
+		GameObject cameraObject = GameObject.Find("Camera");
+		Object rankingUpPrefab = Resources.Load(MJCommonDefine.RANKINGUP_RESULT_PREFAB_PATH);
+		GameObject resultObj = Instantiate(rankingUpPrefab, cameraObject.transform.position, Quaternion.identity) as GameObject;
 		// Assigning a parent keeps the world scale, so localScale is reset to show the prefab at
 		// the camera's scale.
-		resultObj.transform.parent = obj.transform;
+		resultObj.transform.parent = cameraObject.transform;
 		resultObj.transform.localScale = new Vector3(1,1,1);
 
-		CRankingUpMgr resultMgr = resultObj.GetComponent<CRankingUpMgr>();
+		CRankingUpMgr rankingUpMgr = resultObj.GetComponent<CRankingUpMgr>();
 		// setRankingUpPage takes the name before the ranking, unlike rankingUpPageInfo.
-		resultMgr.setRankingUpPage(mySchoolName, mySchoolRanking, mySchoolPoint, otherSchoolName, otherSchoolRanking, otherSchoolPoint);
+		rankingUpMgr.setRankingUpPage(mySchoolName, mySchoolRanking, mySchoolPoint, otherSchoolName, otherSchoolRanking, otherSchoolPoint);
 
 		Destroy(this.gameObject);
 	}
@@ -89,14 +89,14 @@ public class CinfiniteResultMgr : MonoBehaviour {
 		// While an object named RankingUp exists, back opens the ranking-up page instead of going
 		// to the menu.
 		if(GameObject.Find("RankingUp") != null) {
-			GameObject obj = GameObject.Find("Camera");
-			Object prefTemp = Resources.Load(MJCommonDefine.RANKINGUP_RESULT_PREFAB_PATH);
-			GameObject resultObj = Instantiate(prefTemp, obj.transform.position, Quaternion.identity) as GameObject;
-			resultObj.transform.parent = obj.transform;
+			GameObject cameraObject = GameObject.Find("Camera");
+			Object rankingUpPrefab = Resources.Load(MJCommonDefine.RANKINGUP_RESULT_PREFAB_PATH);
+			GameObject resultObj = Instantiate(rankingUpPrefab, cameraObject.transform.position, Quaternion.identity) as GameObject;
+			resultObj.transform.parent = cameraObject.transform;
 			resultObj.transform.localScale = new Vector3(1,1,1);
 			
-			CRankingUpMgr resultMgr = resultObj.GetComponent<CRankingUpMgr>();
-			resultMgr.setRankingUpPage(mySchoolName, mySchoolRanking, mySchoolPoint, otherSchoolName, otherSchoolRanking, otherSchoolPoint);
+			CRankingUpMgr rankingUpMgr = resultObj.GetComponent<CRankingUpMgr>();
+			rankingUpMgr.setRankingUpPage(mySchoolName, mySchoolRanking, mySchoolPoint, otherSchoolName, otherSchoolRanking, otherSchoolPoint);
 			
 			Destroy(this.gameObject);
 		}
