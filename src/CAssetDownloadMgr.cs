@@ -14,10 +14,10 @@ public class CAssetDownloadMgr : MonoBehaviour
     {
         Debug.Log("ASSETS = Intro/Datas/assetinfo");
         TextAsset t = (TextAsset)Resources.Load("Intro/Datas/assetinfo", typeof(TextAsset));
-        Dictionary<string, object> myDictionary = (Dictionary<string, object>)CMiniJSON.Json.Deserialize(t.text);
-        url = (string)myDictionary["asset_server_url"];
-        Debug.Log(myDictionary["asset_resource_path"]);
-        assetListDict = (Dictionary<string, object>)myDictionary["asset_resource_path"];
+        Dictionary<string, object> assetInfo = (Dictionary<string, object>)CMiniJSON.Json.Deserialize(t.text);
+        url = (string)assetInfo["asset_server_url"];
+        Debug.Log(assetInfo["asset_resource_path"]);
+        assetListDict = (Dictionary<string, object>)assetInfo["asset_resource_path"];
 	}
 	
 	void Start ()

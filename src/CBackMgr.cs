@@ -253,13 +253,13 @@ public class CBackMgr : MonoBehaviour {
 				Destroy(GameObject.Find("schoolQuestionAlert(Clone)"));
 			}
 			else if(GameObject.Find("SchoolConfirmReward(Clone)") != null) {
-				CSchoolAlert schoolMgr = GameObject.Find("SchoolConfirmReward(Clone)").GetComponent<CSchoolAlert>();
-				schoolMgr.rewardConfirm();
+				CSchoolAlert schoolAlert = GameObject.Find("SchoolConfirmReward(Clone)").GetComponent<CSchoolAlert>();
+				schoolAlert.rewardConfirm();
 				
 			}
 			else if(GameObject.Find("SchoolConfirmAlert(Clone)") != null) {
-				CSchoolAlert schoolMgr = GameObject.Find("SchoolConfirmAlert(Clone)").GetComponent<CSchoolAlert>();
-				schoolMgr.ReSelect();
+				CSchoolAlert schoolAlert = GameObject.Find("SchoolConfirmAlert(Clone)").GetComponent<CSchoolAlert>();
+				schoolAlert.ReSelect();
 				
 			}
 			else if(GameObject.Find("SchoolNotAlert(Clone)") != null) {

@@ -99,8 +99,8 @@ public class CErrorPage : MonoBehaviour {
 				//pass
 			}
 			else if(game.name == "Stage2") {
-				CStageMgr errorMgr = (CStageMgr)openPopUpObject;
-				errorMgr.openWebForestMap();
+				CStageMgr stageMgr = (CStageMgr)openPopUpObject;
+				stageMgr.openWebForestMap();
 			}
 		}
 		else if(errorStatus == "RANK")
@@ -109,8 +109,8 @@ public class CErrorPage : MonoBehaviour {
 				//pass
 			}
 			else if(game.name == "Stage2") {
-				CStageMgr errorMgr = (CStageMgr)openPopUpObject;
-				errorMgr.openWebRank();
+				CStageMgr stageMgr = (CStageMgr)openPopUpObject;
+				stageMgr.openWebRank();
 			}
 		}
 		else if(errorStatus == "ConnectFacebook")
@@ -223,8 +223,8 @@ public class CErrorPage : MonoBehaviour {
 		}
 		else if(openPopUpObject.GetType().Name == "CWinPage")
 		{
-			CWinPage errorMgr = (CWinPage)openPopUpObject;
-			errorMgr.errorBtn();
+			CWinPage winPage = (CWinPage)openPopUpObject;
+			winPage.errorBtn();
 			
 		}
 		else if(openPopUpObject.GetType().Name == "CStageButton")

@@ -8,9 +8,9 @@ public class CGameSound : MonoBehaviour {
 		{ // sound.
 			// The stored string is an "off" flag: "False" or a missing key means music plays, and
 			// any other non-empty value mutes it.
-			string isSoundOn = PlayerPrefs.GetString(MJCommonDefine.SETTING_BGM_ON_OFF, "False");
-			if (isSoundOn.Length > 0) {
-				if (isSoundOn == "False") {
+			string bgmOnOff = PlayerPrefs.GetString(MJCommonDefine.SETTING_BGM_ON_OFF, "False");
+			if (bgmOnOff.Length > 0) {
+				if (bgmOnOff == "False") {
 					isBgmSound = true;
 				} else {
 					isBgmSound = false;
@@ -22,9 +22,9 @@ public class CGameSound : MonoBehaviour {
 		}
 		
 		{ // sound effects.
-			string isSoundOn = PlayerPrefs.GetString(MJCommonDefine.SETTING_SOUND_ON_OFF, "False");
-			if (isSoundOn.Length > 0) {
-				if (isSoundOn == "False") {
+			string soundOnOff = PlayerPrefs.GetString(MJCommonDefine.SETTING_SOUND_ON_OFF, "False");
+			if (soundOnOff.Length > 0) {
+				if (soundOnOff == "False") {
 					isEffectSound = true;
 				} else {
 					isEffectSound = false;

@@ -27,7 +27,7 @@ public class CLoadingMgr : MonoBehaviour
 	void Start () 
     {
         // Keeps the device screen on while assets download.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 	
     // Update is called once per frame

@@ -52,8 +52,8 @@ public class CSettingMgr : MonoBehaviour {
 		soundSetting = !bool.Parse(soundSettingOnOff);
 		vibrationSetting = !bool.Parse(vibrationSettingOnOff);
 
-		menuSound = GameObject.Find("Sound").GetComponent<CMenuSound>() as CMenuSound;
-		userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>() as UserInfo;
+		menuSound = GameObject.Find("Sound").GetComponent<CMenuSound>();
+		userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 
 		if (userInfo.userType == "G") {
 			idLabel.text = userInfo.getUserName();

@@ -152,17 +152,17 @@ public class TPIntroRequest : MonoBehaviour {
 		StartCoroutine(WaitForUserRequest(www, targetObject, selectDic));
 	}
 
-	public void setTreeName(GameObject targetObject, Dictionary<string, object> selectDic){
+	public void setTreeName(GameObject targetObject, Dictionary<string, object> treeNameDic){
 		
 		string url = MJCommonDefine.API_ADDR + "settreename";
 		WWWForm form = new WWWForm ();
 		form.AddField ("userid", PlayerPrefs.GetString ("USERID", "empty"));
-		form.AddField ("name", selectDic["name"].ToString());
-		form.AddField ("stage", selectDic["stage"].ToString());
+		form.AddField ("name", treeNameDic["name"].ToString());
+		form.AddField ("stage", treeNameDic["stage"].ToString());
 		
 		WWW www = new WWW (url, form);
 		
-		StartCoroutine(WaitForUserRequest(www, targetObject, selectDic));
+		StartCoroutine(WaitForUserRequest(www, targetObject, treeNameDic));
 	}
 
 	public void buyJewelry(GameObject targetObject, Dictionary<string, object> jewelryDic){

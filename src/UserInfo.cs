@@ -103,7 +103,7 @@ public class UserInfo : MonoBehaviour {
 		missionC.Add("complated","False");
 		mission.Add("3", missionC);
 
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	public void googleGameAuthenticate () {
@@ -968,11 +968,11 @@ public class UserInfo : MonoBehaviour {
 	
 	public int selectHeroIndex (string name)
 	{
-		string regularExpression1 = name.Replace("HERO", string.Empty);
+		string heroNumber = name.Replace("HERO", string.Empty);
 		
 		bool result = false;
 		int resultInt;
-		result = int.TryParse(regularExpression1, out resultInt);
+		result = int.TryParse(heroNumber, out resultInt);
 		
 		if(result){
 			resultInt = resultInt - 1;
@@ -1037,7 +1037,7 @@ public class UserInfo : MonoBehaviour {
 	
 	public void accessUser(){
 		Debug.Log("accessUser call");
-		if((bool)tpIntroRequest){
+		if(tpIntroRequest){
 			Debug.Log("accessUser call true");
 			this.tpIntroRequest.accessUser();
 		}
@@ -1231,9 +1231,9 @@ public class UserInfo : MonoBehaviour {
 			Debug.Log(i + " false");
 		}
 		
-		CHeroInfo heroInfo1 = this.heroList[0];
+		CHeroInfo firstHeroInfo = this.heroList[0];
 		
-		stageHeroInfo = new CStageHeroInfo(heroInfo1.heroGameName, heroInfo1.heroDefaultSkill.attackInfo, heroInfo1.heroSkill1.attackInfo, heroInfo1.heroSkill2.attackInfo, heroInfo1.heroSkill3.attackInfo);
+		stageHeroInfo = new CStageHeroInfo(firstHeroInfo.heroGameName, firstHeroInfo.heroDefaultSkill.attackInfo, firstHeroInfo.heroSkill1.attackInfo, firstHeroInfo.heroSkill2.attackInfo, firstHeroInfo.heroSkill3.attackInfo);
 		
 		return stageHeroInfo;
 	}

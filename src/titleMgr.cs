@@ -240,31 +240,31 @@ public class titleMgr : MonoBehaviour {
 
 	static CHeroSkillInfo parseSkill(Dictionary<string, object> s)
 	{
-		Dictionary<string, object> i = (Dictionary<string, object>)s["skill_info"];
+		Dictionary<string, object> infoDic = (Dictionary<string, object>)s["skill_info"];
 		CSkillInfo info = new CSkillInfo();
-		info.skillSprite = i["skill_sprite"].ToString();
-		info.skillName = i["skill_name"].ToString();
-		info.skillDesc = i["skill_desc"].ToString();
-		info.skillInfo = i["skill_info"].ToString();
-		info.skillLevel = int.Parse(i["skill_level"].ToString());
-		info.skillPrice = int.Parse(i["skill_price"].ToString());
-		info.skillLevelPrice = int.Parse(i["skill_level_price"].ToString());
-		info.levelImpactDamageValue = number(i, "level_impact_damage_value");
-		info.levelImpactShotLifeTime = number(i, "level_impact_shot_life_time");
-		info.levelImpactMoveDelaySpeed = number(i, "level_impact_move_delay_speed");
-		info.levelImpactMoveDelayTime = number(i, "level_impact_move_delay_time");
-		info.levelImpactMultiArea = number(i, "level_impact_multi_area");
-		info.levelImpactContinueDamageTime = number(i, "level_impact_continue_damage_time");
-		info.levelImpactContinueDamageValue = number(i, "level_impact_continue_damage_value");
+		info.skillSprite = infoDic["skill_sprite"].ToString();
+		info.skillName = infoDic["skill_name"].ToString();
+		info.skillDesc = infoDic["skill_desc"].ToString();
+		info.skillInfo = infoDic["skill_info"].ToString();
+		info.skillLevel = int.Parse(infoDic["skill_level"].ToString());
+		info.skillPrice = int.Parse(infoDic["skill_price"].ToString());
+		info.skillLevelPrice = int.Parse(infoDic["skill_level_price"].ToString());
+		info.levelImpactDamageValue = number(infoDic, "level_impact_damage_value");
+		info.levelImpactShotLifeTime = number(infoDic, "level_impact_shot_life_time");
+		info.levelImpactMoveDelaySpeed = number(infoDic, "level_impact_move_delay_speed");
+		info.levelImpactMoveDelayTime = number(infoDic, "level_impact_move_delay_time");
+		info.levelImpactMultiArea = number(infoDic, "level_impact_multi_area");
+		info.levelImpactContinueDamageTime = number(infoDic, "level_impact_continue_damage_time");
+		info.levelImpactContinueDamageValue = number(infoDic, "level_impact_continue_damage_value");
 
-		Dictionary<string, object> a = (Dictionary<string, object>)s["attack_info"];
+		Dictionary<string, object> attackDic = (Dictionary<string, object>)s["attack_info"];
 		CHeroSkillInfo skill = new CHeroSkillInfo();
 		skill.skillInfo = info;
-		skill.attackInfo = new CAttackInfo(number(a, "collider_area"), number(a, "damage_value"), a["multi_type"].ToString(), number(a, "multi_area"),
-			a["shot_type"].ToString(), number(a, "shot_speed"), number(a, "shot_time"), number(a, "shot_life_time"), a["damage_effect_type"].ToString(),
-			a["damage_effect_show_type"].ToString(), a["damage_effect_pos"].ToString(), number(a, "move_delay_speed"), number(a, "move_delay_time"),
-			number(a, "continue_damage_time"), number(a, "continue_damage_count"), number(a, "continue_damage_value"), number(a, "add_damage_time"),
-			number(a, "add_damage_value"), (int)number(a, "critical_random"), number(a, "critical_damage"), a["target_type"].ToString());
+		skill.attackInfo = new CAttackInfo(number(attackDic, "collider_area"), number(attackDic, "damage_value"), attackDic["multi_type"].ToString(), number(attackDic, "multi_area"),
+			attackDic["shot_type"].ToString(), number(attackDic, "shot_speed"), number(attackDic, "shot_time"), number(attackDic, "shot_life_time"), attackDic["damage_effect_type"].ToString(),
+			attackDic["damage_effect_show_type"].ToString(), attackDic["damage_effect_pos"].ToString(), number(attackDic, "move_delay_speed"), number(attackDic, "move_delay_time"),
+			number(attackDic, "continue_damage_time"), number(attackDic, "continue_damage_count"), number(attackDic, "continue_damage_value"), number(attackDic, "add_damage_time"),
+			number(attackDic, "add_damage_value"), (int)number(attackDic, "critical_random"), number(attackDic, "critical_damage"), attackDic["target_type"].ToString());
 		return skill;
 	}
 
