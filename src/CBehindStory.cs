@@ -12,13 +12,13 @@ public class CBehindStory : MonoBehaviour
 	public TweenAlpha buttonNext;
 	public TweenAlpha buttonSkip;
 	public GameObject background;
-	Object pagePerf;
+	Object pagePrefab;
 	private int index;
 	
 	void Awake()
 	{
 		index=0;
-		pagePerf = Resources.Load("Common/Prefabs/StroyPage");
+		pagePrefab = Resources.Load("Common/Prefabs/StroyPage");
 	}
 	// Use this for initialization
 	void Start () 
@@ -54,7 +54,7 @@ public class CBehindStory : MonoBehaviour
 				Debug.Log ("atlas is null");
 			}
 			
-			GameObject pageObject = (GameObject)Instantiate(pagePerf, new Vector3(0,0,0), Quaternion.identity);
+			GameObject pageObject = (GameObject)Instantiate(pagePrefab, new Vector3(0,0,0), Quaternion.identity);
 			UISprite uiSprite = pageObject.GetComponent<UISprite>();
 			uiSprite.spriteName = spriteName;
 			// A lower index gets higher depth, so page 0 draws on top and each fade reveals the

@@ -31,8 +31,8 @@ public class CStageAfterImageMgr : MonoBehaviour
 		List<object> stageGuideList = (List<object>)Json.Deserialize(asset.text);
 		// The guide JSON is a list whose first element maps stage ids to entries; an id that isn't
 		// there throws.
-		Dictionary<string, object> stage_list = (Dictionary<string, object>)stageGuideList[0];
-		Dictionary<string, object> stage_dict = (Dictionary<string, object>)stage_list[userInfo.getStageId()];
+		Dictionary<string, object> stage_guide_dict = (Dictionary<string, object>)stageGuideList[0];
+		Dictionary<string, object> stage_dict = (Dictionary<string, object>)stage_guide_dict[userInfo.getStageId()];
 
 		forestAddr.text = Localization.Get(userInfo.getStageId() + "_stage_location");
 

@@ -295,25 +295,25 @@ public class CStageAfterMgr : MonoBehaviour
 		public void heart2 ()
 			{
 				Object heart1Obj = Resources.Load ("StageAfter/Prefabs/Heart1");
-				GameObject heart1 = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
-				heart1.transform.parent = GameObject.Find ("Heart").transform;
-				heart1.transform.localPosition = new Vector3 (241, -100, 0);
+				GameObject heart = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
+				heart.transform.parent = GameObject.Find ("Heart").transform;
+				heart.transform.localPosition = new Vector3 (241, -100, 0);
 		}
 
 		public void heart3 ()
 			{
 				Object heart1Obj = Resources.Load ("StageAfter/Prefabs/Heart1");
-				GameObject heart1 = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
-				heart1.transform.parent = GameObject.Find ("Heart").transform;
-				heart1.transform.localPosition = new Vector3 (-227, 100, 0);
+				GameObject heart = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
+				heart.transform.parent = GameObject.Find ("Heart").transform;
+				heart.transform.localPosition = new Vector3 (-227, 100, 0);
 		}
 
 		public void heart4 ()
 			{
 				Object heart1Obj = Resources.Load ("StageAfter/Prefabs/Heart1");
-				GameObject heart1 = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
-				heart1.transform.parent = GameObject.Find ("Heart").transform;
-				heart1.transform.localPosition = new Vector3 (-200, -100, 0);
+				GameObject heart = (GameObject)Instantiate (heart1Obj, new Vector3 (0, 0, 0), Quaternion.identity);
+				heart.transform.parent = GameObject.Find ("Heart").transform;
+				heart.transform.localPosition = new Vector3 (-200, -100, 0);
 
 				// The epilogue button appears only after the last heart, 1.5 s after the ending
 				// starts.

@@ -79,25 +79,25 @@ public class CStageButton : MonoBehaviour {
 				GameObject errorPageObject = GameObject.Find ("Error(Clone)");
 				if (errorPageObject == null) {
 
-					GameObject go = Instantiate (stageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+					GameObject stageListObject = Instantiate (stageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 					if (name != "StagePref" & name != "KoreaStagePref") {
 						List<CStage> stageList = userInfo.stageGroupDic [name];
 
-						CStageListMgr createStage = go.GetComponent<CStageListMgr> () as CStageListMgr;
-						createStage.setInfo (groupFlagSpriteName, Localization.Get ("menu_groupinfo_name_" + name));
+						CStageListMgr stageListMgr = stageListObject.GetComponent<CStageListMgr> ();
+						stageListMgr.setInfo (groupFlagSpriteName, Localization.Get ("menu_groupinfo_name_" + name));
 
 						for (int i = 0; i < stageList.Count; i++) {
-							GameObject go2 = Instantiate (stagePrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-							go2.name = i + go2.name;
-							go2.transform.parent = GameObject.Find ("StageListGrid").transform;
+							GameObject iconObject = Instantiate (stagePrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+							iconObject.name = i + iconObject.name;
+							iconObject.transform.parent = GameObject.Find ("StageListGrid").transform;
 							CStage stage = stageList [i];
 
 							Debug.Log (userInfo.getStageEpisode (stage.stageId));
-							CStageListIconMgr stageListIconMgr = go2.GetComponent<CStageListIconMgr> () as CStageListIconMgr;
+							CStageListIconMgr stageListIconMgr = iconObject.GetComponent<CStageListIconMgr> ();
 							stageListIconMgr.icon.spriteName = stage.iconSpriteName;
 							stageListIconMgr.stageName.text = Localization.Get (stage.stageId + "_stage_name");
 							stageListIconMgr.stageId = stage.stageId;
-							stageListIconMgr.stageList = go;
+							stageListIconMgr.stageList = stageListObject;
 
 							if (i == 0) {
 								stageListIconMgr.stageOpen = true;
@@ -133,29 +133,29 @@ public class CStageButton : MonoBehaviour {
 						}
 
 						for (int i = stageList.Count; i < stageCount; i++) {
-							GameObject go2 = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-							go2.name = i + go2.name;
-							go2.transform.parent = GameObject.Find ("StageListGrid").transform;
+							GameObject iconObject = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+							iconObject.name = i + iconObject.name;
+							iconObject.transform.parent = GameObject.Find ("StageListGrid").transform;
 						}
 					} else if (name == "KoreaStagePref") {
-						CStageListMgr createStage = go.GetComponent<CStageListMgr> () as CStageListMgr;
+						CStageListMgr stageListMgr = stageListObject.GetComponent<CStageListMgr> ();
 
-						createStage.setInfo ("flag_korea", "대한민국");
+						stageListMgr.setInfo ("flag_korea", "대한민국");
 
 						for (int i = 0; i < stageCount; i++) {
-							GameObject go2 = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-							go2.name = i + go2.name;
-							go2.transform.parent = GameObject.Find ("StageListGrid").transform;
+							GameObject iconObject = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+							iconObject.name = i + iconObject.name;
+							iconObject.transform.parent = GameObject.Find ("StageListGrid").transform;
 						}
 					} else {
-						CStageListMgr createStage = go.GetComponent<CStageListMgr> () as CStageListMgr;
+						CStageListMgr stageListMgr = stageListObject.GetComponent<CStageListMgr> ();
 
-						createStage.setInfo ("", "조림예정지");
+						stageListMgr.setInfo ("", "조림예정지");
 
 						for (int i = 0; i < stageCount; i++) {
-							GameObject go2 = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
-							go2.name = i + go2.name;
-							go2.transform.parent = GameObject.Find ("StageListGrid").transform;
+							GameObject iconObject = Instantiate (commingSoonStageListPrefab, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+							iconObject.name = i + iconObject.name;
+							iconObject.transform.parent = GameObject.Find ("StageListGrid").transform;
 						}
 					}
 

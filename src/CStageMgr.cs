@@ -98,24 +98,24 @@ public class CStageMgr : MonoBehaviour {
 			certification.transform.parent =  GameObject.Find("UI Root").transform;
 			certification.transform.localPosition = new Vector3(0f, 0f, 0f);
 			certification.transform.localScale = new Vector3(1f, 1f, 1f);
-			CCertificate certifiCation = certification.GetComponent<CCertificate>();
-			certifiCation.certificationSound(true);
+			CCertificate certificate = certification.GetComponent<CCertificate>();
+			certificate.certificationSound(true);
 			string reward2 = "1";
 			Debug.Log(userInfo.getLevel());
 			// getLevel returns a string; a non-numeric value makes int.Parse throw here and stops
 			// the rest of Start.
 			int nLevel = int.Parse( userInfo.getLevel() );
 			if(nLevel == 1)
-				certifiCation.reward("500", "10");
+				certificate.reward("500", "10");
 			else
 			{
 				int nReward = 500;
 				// Level 2 gives 500, level 3 gives 700, level 5 gives 1100; level 1 is handled
 				// above with its own pair.
-				int nRe = nReward + 200 * (nLevel - 2);
-				certifiCation.reward("" + nRe, reward2);
+				int nLevelReward = nReward + 200 * (nLevel - 2);
+				certificate.reward("" + nLevelReward, reward2);
 			}
-			certifiCation.btnGoToMapChange();
+			certificate.btnGoToMapChange();
 			
 			bool bHero = false;
 			// Shows at most one unlock popup per entry; the PlayerPrefs flag keyed by user id and
@@ -337,8 +337,8 @@ public class CStageMgr : MonoBehaviour {
 			// entries are given index 0 to 3 in display order.
 			if(userInfo.schoolName == string.Empty) {
 				//학교 찾기
-				Object varData = Resources.Load(MJCommonDefine.SCHOOL_LIST_PREFAB_PATH);
-				GameObject schoolManager = (GameObject)Instantiate(varData, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				Object schoolListPrefab = Resources.Load(MJCommonDefine.SCHOOL_LIST_PREFAB_PATH);
+				GameObject schoolManager = (GameObject)Instantiate(schoolListPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				
 				for(int i = 0; i < 4; i ++) {
 					Debug.Log("school" + i);
@@ -367,8 +367,8 @@ public class CStageMgr : MonoBehaviour {
 				
 			} else {
 				//학교 확인
-				GameObject varData2 = (GameObject)Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
-				GameObject infiniteModeGuideObject = (GameObject)Instantiate(varData2, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				GameObject infiniteModeGuidePrefab = (GameObject)Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
+				GameObject infiniteModeGuideObject = (GameObject)Instantiate(infiniteModeGuidePrefab, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				CInfiniteModeGuideMgr mgr = infiniteModeGuideObject.GetComponent<CInfiniteModeGuideMgr>();
 				// The "#,0" format gives 12345 as "12,345", and 0 as "0".
 				mgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,0");
@@ -487,11 +487,11 @@ public class CStageMgr : MonoBehaviour {
 			// The group info JSON is loaded and parsed again for each group; every group key must
 			// exist in its first object.
 			TextAsset json = (TextAsset)Resources.Load("Intro/Datas/groupinfo", typeof(TextAsset));
-			List<object> levelList = (List<object>)CMiniJSON.Json.Deserialize(json.text);
-			Dictionary<string, object> data = (Dictionary<string, object>)levelList[0];
-			Dictionary<string, object> data2 = (Dictionary<string, object>)data[pairs.Key.ToString()];
+			List<object> groupInfoList = (List<object>)CMiniJSON.Json.Deserialize(json.text);
+			Dictionary<string, object> groupInfoDic = (Dictionary<string, object>)groupInfoList[0];
+			Dictionary<string, object> groupInfo = (Dictionary<string, object>)groupInfoDic[pairs.Key.ToString()];
 			
-			prefInstance.gameObject.GetComponent<CStageButton>().Init(pairs.Key.ToString(), new Vector3(float.Parse(data2["x"].ToString()), float.Parse(data2["y"].ToString()), 0), data2["iconspritename"].ToString(), false, true, data2["iconspritename"].ToString(), int.Parse(data2["stagecount"].ToString()));
+			prefInstance.gameObject.GetComponent<CStageButton>().Init(pairs.Key.ToString(), new Vector3(float.Parse(groupInfo["x"].ToString()), float.Parse(groupInfo["y"].ToString()), 0), groupInfo["iconspritename"].ToString(), false, true, groupInfo["iconspritename"].ToString(), int.Parse(groupInfo["stagecount"].ToString()));
 			
 		}
 	}
@@ -538,17 +538,17 @@ public class CStageMgr : MonoBehaviour {
 			
 			mm.date.text = startTimes[0] + " ~ " + endTimes[0];
 			
-			UISprite temp = mm.icon.GetComponent<UISprite>();
+			UISprite iconSprite = mm.icon.GetComponent<UISprite>();
 			
 			// Types other than L, E, A and F keep the icon's default sprite.
 			if(m.type == "L") {
-				temp.spriteName = "gui_message_list_icon_babytree";
+				iconSprite.spriteName = "gui_message_list_icon_babytree";
 			} else if(m.type == "E"){
-				temp.spriteName = "gui_message_list_icon_event";
+				iconSprite.spriteName = "gui_message_list_icon_event";
 			} else if(m.type == "A"){
-				temp.spriteName = "gui_message_list_icon_forest";
+				iconSprite.spriteName = "gui_message_list_icon_forest";
 			} else if(m.type == "F"){
-				temp.spriteName = "gui_message_list_icon_emergency";
+				iconSprite.spriteName = "gui_message_list_icon_emergency";
 			}
 			
 		}

@@ -85,13 +85,13 @@ public class CStageNavigation : MonoBehaviour
 	
 	{
 		TextAsset json = (TextAsset)Resources.Load("Menu/Datas/stageguide", typeof(TextAsset));
-		List<object> levelList = (List<object>)CMiniJSON.Json.Deserialize(json.text);
-		Dictionary<string, object> data2 = (Dictionary<string, object>)levelList[0];
+		List<object> stageGuideList = (List<object>)CMiniJSON.Json.Deserialize(json.text);
+		Dictionary<string, object> stageGuideDic = (Dictionary<string, object>)stageGuideList[0];
 		// The id must be a key in the stageguide JSON, even "0", because it is read before the
 		// close check.
-		Dictionary<string, object> data3 = (Dictionary<string, object>)data2[id];
+		Dictionary<string, object> stageGuide = (Dictionary<string, object>)stageGuideDic[id];
 		
-		stageFlag.spriteName = data3["flagSpriteName"].ToString();
+		stageFlag.spriteName = stageGuide["flagSpriteName"].ToString();
 		stageName.text = Localization.Get(id + "_stage_name");
 
 			

@@ -74,7 +74,7 @@ public class CStagePreMgr : MonoBehaviour
 								
 						// Both stageguide and the treeman data are keyed by the stage id as a
 						// string; an id missing from the data throws here.
-						Dictionary<string, object> beginnerStageDic2 = (Dictionary<string, object>)stageDic [userInfo.getStageId ()];
+						Dictionary<string, object> stageGuide = (Dictionary<string, object>)stageDic [userInfo.getStageId ()];
 		
 						//재해
 						disasterLabel.text = Localization.Get(userInfo.getStageId ()+"_stage_disaster");
@@ -99,9 +99,9 @@ public class CStagePreMgr : MonoBehaviour
 									forestNameLabel.text = Localization.Get(userInfo.getStageId ()+"_stage_name")+" 3"+Localization.Get ("stage_pre_episode");
 								}
 						}
-					bgSprite.sprite2D = CAssetbundle.Load<Sprite>("StagePre/Sprites/background/"+beginnerStageDic2 ["tutorialbg"].ToString ());
+					bgSprite.sprite2D = CAssetbundle.Load<Sprite>("StagePre/Sprites/background/"+stageGuide ["tutorialbg"].ToString ());
 				    bgSprite2.sprite2D =CAssetbundle.Load<Sprite>("StagePre/Sprites/background/gui_back_0");
-					flagSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/flag/"+beginnerStageDic2 ["flagSpriteName"].ToString ());
+					flagSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/flag/"+stageGuide ["flagSpriteName"].ToString ());
 		
 						CCommonDefine.STAGE_TYPE stageType;
 
@@ -118,18 +118,18 @@ public class CStagePreMgr : MonoBehaviour
 							treeManPrefabsResource = "StagePre/Prefabs/ThaiTreeMan";
 						    stageType = CCommonDefine.STAGE_TYPE.JUNGLE;
 							
-							// Stages 1 to 3 load the Rain prefab despite the variable's name, and
-							// stages 4 to 9 load Yellowdust.
-							Object sandStormPrefabsResource = CAssetbundle.Load("StagePre/Prefabs/Rain");
-							Instantiate(sandStormPrefabsResource , new Vector3(0,0,0), Quaternion.identity);
+							// Stages 1 to 3 load the Rain prefab, and stages 4 to 9 load
+							// Yellowdust.
+							Object rainPrefabsResource = CAssetbundle.Load("StagePre/Prefabs/Rain");
+							Instantiate(rainPrefabsResource , new Vector3(0,0,0), Quaternion.identity);
 							
 						}else if(int.Parse(userInfo.getStageId ()) <=6 || int.Parse(userInfo.getStageId ())==13)
 						{
 							treeManPrefabsResource = "StagePre/Prefabs/KoreaTreeMan";
 							stageType = CCommonDefine.STAGE_TYPE.CITY;
 							
-							Object rainPrefabsResource = CAssetbundle.Load("StagePre/Prefabs/Yellowdust");
-							Instantiate(rainPrefabsResource , new Vector3(0,0,0), Quaternion.identity);
+							Object sandStormPrefabsResource = CAssetbundle.Load("StagePre/Prefabs/Yellowdust");
+							Instantiate(sandStormPrefabsResource , new Vector3(0,0,0), Quaternion.identity);
 							
 						}else if(int.Parse(userInfo.getStageId ()) <=9)
 						{
@@ -191,7 +191,7 @@ public class CStagePreMgr : MonoBehaviour
                         // The photo is shown only for stages whose story has a second message
                         // group.
                         if (message2.Count != 0) {
-						photoSprite.sprite2D = CAssetbundle.Load<Sprite>("StagePre/Sprites/Photo/"+beginnerStageDic2 ["stagepreimagesprite"].ToString()+"_"+userInfo.getStageLevel ());
+						photoSprite.sprite2D = CAssetbundle.Load<Sprite>("StagePre/Sprites/Photo/"+stageGuide ["stagepreimagesprite"].ToString()+"_"+userInfo.getStageLevel ());
                         }	
 			
                         step1 = message1.Count;
@@ -225,14 +225,14 @@ public class CStagePreMgr : MonoBehaviour
 						
 				Dictionary<string, object> stageDic = (Dictionary<string, object>)stageOuterList [0];
 						
-				Dictionary<string, object> beginnerStageDic2 = (Dictionary<string, object>)stageDic ["0"];
+				Dictionary<string, object> stageGuide = (Dictionary<string, object>)stageDic ["0"];
 
 				//재해
 				disasterLabel.text = Localization.Get("0_stage_disaster");
 				//숲이름
 				forestNameLabel.text = Localization.Get("0_stage_name")+" 1단계";
-				bgSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/background/"+beginnerStageDic2 ["tutorialbg"].ToString ());
-				flagSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/flag/"+beginnerStageDic2 ["flagSpriteName"].ToString ());
+				bgSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/background/"+stageGuide ["tutorialbg"].ToString ());
+				flagSprite.sprite2D = Resources.Load<Sprite>("StagePre/Sprites/flag/"+stageGuide ["flagSpriteName"].ToString ());
 				
 				TextAsset betweenStoryText = (TextAsset)Resources.Load ("StagePre/Datas/treeman", typeof(TextAsset));
 				Debug.Log(betweenStoryText);
@@ -264,8 +264,8 @@ public class CStagePreMgr : MonoBehaviour
                 treeManArm1.SetActive (false);
                 treeManArm2.SetActive (false);
                 treeManArm3.SetActive (false);
-                Object sandStormPrefabsResource = Resources.Load ("StagePre/Prefabs/Rain");
-                Instantiate (sandStormPrefabsResource, new Vector3 (0, 0, 0), Quaternion.identity);
+                Object rainPrefabsResource = Resources.Load ("StagePre/Prefabs/Rain");
+                Instantiate (rainPrefabsResource, new Vector3 (0, 0, 0), Quaternion.identity);
 			
                 if (step1 == 0) {
                     Next ();
@@ -398,22 +398,22 @@ public class CStagePreMgr : MonoBehaviour
         step++;
     }
 
-	public string changeMessage(List<object> messageStr,int message_step1,int message_step2)
+	public string changeMessage(List<object> messages,int message_step,int group_start_step)
 	{
 		string returnMessage;
 		if(userInfo==null)
 		{
 			// The index is the global step minus the start of its group, so index 0 is the first
 			// message of that group.
-			returnMessage = messageStr[message_step1-message_step2].ToString();
+			returnMessage = messages[message_step-group_start_step].ToString();
 		}else{
 			if(userInfo.getStageId()=="0")
 			{
 				// The placeholders "-아기나무-" and "-이름(닉네임)-" are swapped for the tree name and the
 				// user name.
-				returnMessage = messageStr[message_step1-message_step2].ToString().Replace("-아기나무-",PlayerPrefs.GetString("TUTORIALTREENAME"));
+				returnMessage = messages[message_step-group_start_step].ToString().Replace("-아기나무-",PlayerPrefs.GetString("TUTORIALTREENAME"));
 			}else{
-				returnMessage = messageStr[message_step1-message_step2].ToString().Replace("-아기나무-",userInfo.getStageTreeName(userInfo.getStageId()));	
+				returnMessage = messages[message_step-group_start_step].ToString().Replace("-아기나무-",userInfo.getStageTreeName(userInfo.getStageId()));	
 			}
 			returnMessage = returnMessage.Replace("-이름(닉네임)-",userInfo.getUserName());
 		}

@@ -81,19 +81,18 @@ public class CStageStoryInfoLoader : MonoBehaviour
 		}
 		
 		
-		List<object> targetInfoList = (List<object>)CMiniJSON.Json.Deserialize(datas);
+		List<object> storyInfoList = (List<object>)CMiniJSON.Json.Deserialize(datas);
 
-		if(targetInfoList.Count <= 0)
+		if(storyInfoList.Count <= 0)
 		{
 			return false;
 		}
 
-		for (int i = 0; i < targetInfoList.Count; i++)
+		for (int i = 0; i < storyInfoList.Count; i++)
 		{
-			object list_target_info = (object)targetInfoList[i];
 			// Each entry needs speaker_name, story_sprite_path and story_message. story_message is
 			// a localization key, not display text.
-			Dictionary<string, object> storyPopupInfo = (Dictionary<string, object>)list_target_info;
+			Dictionary<string, object> storyPopupInfo = (Dictionary<string, object>)storyInfoList[i];
 
 			if(storyPopupInfo == null)
 			{

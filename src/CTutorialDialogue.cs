@@ -91,8 +91,7 @@ public class CTutorialDialogue : MonoBehaviour {
 
 			// An empty imagePath leaves the previous picture on screen.
 			if (popupInfo [index].imagePath.Length > 0) {
-				Sprite tex = Resources.Load<Sprite> (popupInfo [index].imagePath);
-				content.sprite2D = tex;
+				content.sprite2D = Resources.Load<Sprite> (popupInfo [index].imagePath);
 			}
 			
 		}

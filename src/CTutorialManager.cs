@@ -250,17 +250,17 @@ public class CTutorialManager : MonoBehaviour
 		// 붉은 나무 스킬1 튜토리얼
 		else if(tutorial_step_name == "RedWoodSkill1")
 		{
-			GameObject object1 = GameObject.FindGameObjectWithTag("Skill1Button");
+			GameObject skill1Button = GameObject.FindGameObjectWithTag("Skill1Button");
 			// The cover child of the skill button is told to run DoDestroy with the skill name
 			// once the dialogue closes.
-			object1.transform.FindChild("SkillButtonCover").SendMessage("DoDestroy", "Skill1");
+			skill1Button.transform.FindChild("SkillButtonCover").SendMessage("DoDestroy", "Skill1");
 			
 		}
 		// 붉은 나무 스킬2 튜토리얼
 		else if(tutorial_step_name == "RedWoodSkill2")
 		{
-			GameObject object2 = GameObject.FindGameObjectWithTag("Skill2Button");
-			object2.transform.FindChild("SkillButtonCover").SendMessage("DoDestroy", "Skill2");
+			GameObject skill2Button = GameObject.FindGameObjectWithTag("Skill2Button");
+			skill2Button.transform.FindChild("SkillButtonCover").SendMessage("DoDestroy", "Skill2");
 			
 		}
 		// 추가 호또 건축
@@ -909,13 +909,12 @@ public class CTutorialManager : MonoBehaviour
 	}	
 	
 	/* 아래 방향 화살표 생성 */
-	public void CreateBottomArrow(GameObject parent_object, Vector3 local_position)
+	public void CreateBottomArrow(GameObject parent_object, Vector3 world_position)
 	{
-		// Despite its name, local_position is used as a world position here; reparenting
-		// afterwards keeps that world position, so callers pass world coordinates offset from the
-		// target.
-		GameObject bottomArrow = (GameObject) Object.Instantiate(this.bottomArrow, local_position, Quaternion.identity);
-		bottomArrow.transform.parent = parent_object.transform;
+		// The arrow is spawned at world_position; reparenting afterwards keeps that world
+		// position, so callers pass world coordinates offset from the target.
+		GameObject arrow = (GameObject) Object.Instantiate(bottomArrow, world_position, Quaternion.identity);
+		arrow.transform.parent = parent_object.transform;
 	}
 	
 	
@@ -1084,10 +1083,10 @@ public class CTutorialManager : MonoBehaviour
 		GameObject babyTree = GameObject.FindGameObjectWithTag("BabyTree");
 		
 		// 화살표 위치 		
-		Vector3 arrowLocalPostion = new Vector3(babyTree.transform.position.x, babyTree.transform.position.y + 2.0f, babyTree.transform.position.z ) ;
+		Vector3 tutorialArrowPostion = new Vector3(babyTree.transform.position.x, babyTree.transform.position.y + 2.0f, babyTree.transform.position.z ) ;
 		
 		// 튜토리얼 아래 방향 화살표 생성 
-		CreateBottomArrow(babyTree, arrowLocalPostion);
+		CreateBottomArrow(babyTree, tutorialArrowPostion);
 	
 		if(textPopup != null)
 		{
@@ -1136,10 +1135,10 @@ public class CTutorialManager : MonoBehaviour
 		GameObject babyTree = GameObject.FindGameObjectWithTag("BabyTree");
 		
 		// 화살표 위치 		
-		Vector3 arrowLocalPostion = new Vector3(babyTree.transform.position.x - 1.0f, babyTree.transform.position.y + 2.0f, babyTree.transform.position.z ) ;
+		Vector3 tutorialArrowPostion = new Vector3(babyTree.transform.position.x - 1.0f, babyTree.transform.position.y + 2.0f, babyTree.transform.position.z ) ;
 		
 		// 튜토리얼 아래 방향 화살표 생성 
-		CreateBottomArrow(babyTree, arrowLocalPostion);
+		CreateBottomArrow(babyTree, tutorialArrowPostion);
 	
 		if(textPopup != null)
 		{

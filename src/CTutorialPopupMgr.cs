@@ -11,7 +11,7 @@ public class CTutorialPopupMgr : MonoBehaviour
 	protected SortedDictionary<string, UIAtlas> tutorialPopupAtlasMap;
 	protected SortedDictionary<string, Object> tutorialPopupPrefabMap;
 	private Object TutorialPopupPref;
-	private Object TutorialImagePref;
+	private Object TutorialObjectPref;
 
 	/// <summary>
 	/// Static, so one flag is shared by every object; nothing in this class sets it.
@@ -48,48 +48,48 @@ public class CTutorialPopupMgr : MonoBehaviour
 	{
 		TutorialPopupPref = Resources.Load("Stage/Prefabs/Common/TutorialPopup");
 		UIAtlas atlas = (UIAtlas)Resources.Load("Stage/Sprites/UI/Commons/Tutorial/Tutorial_" + popup_name + "_Atlas", typeof(UIAtlas));
-		GameObject btn_go = (GameObject)Instantiate(TutorialPopupPref, Vector3.zero, Quaternion.identity);
-		btn_go.GetComponent<CTutorialPopup>().Init(atlas, complate_event_object, popup_name);
+		GameObject tutorial_go = (GameObject)Instantiate(TutorialPopupPref, Vector3.zero, Quaternion.identity);
+		tutorial_go.GetComponent<CTutorialPopup>().Init(atlas, complate_event_object, popup_name);
 
 
-		return btn_go;
+		return tutorial_go;
 	}
 
 	public GameObject OpenTutorialImage(string popup_name, GameObject complate_event_object)
 	{
-		TutorialImagePref = Resources.Load("Stage/Prefabs/Common/TutorialImage");
-		GameObject btn_go = (GameObject)Instantiate(TutorialImagePref, Vector3.zero, Quaternion.identity);
-		btn_go.GetComponent<CTutorialImage>().Init(complate_event_object, popup_name);
-		return btn_go;
+		TutorialObjectPref = Resources.Load("Stage/Prefabs/Common/TutorialImage");
+		GameObject tutorial_go = (GameObject)Instantiate(TutorialObjectPref, Vector3.zero, Quaternion.identity);
+		tutorial_go.GetComponent<CTutorialImage>().Init(complate_event_object, popup_name);
+		return tutorial_go;
 	}
 
 	public GameObject OpenTutorialDialogue(List<CPopupInfo> p_info, string tutorial_step_name, GameObject complate_event_object, float delayTime = 0)
 	{
 		StartCoroutine("Delay", delayTime);
-		TutorialImagePref = Resources.Load("Stage/Prefabs/Common/TutorialDialogue");
+		TutorialObjectPref = Resources.Load("Stage/Prefabs/Common/TutorialDialogue");
     
 		// Dialogue and text are spawned at x -2000, unlike the popup, image and tooltip, which
 		// start at the origin.
-		GameObject btn_go = (GameObject)Instantiate(TutorialImagePref, new Vector3(-2000, 0, 0), Quaternion.identity);
-		btn_go.GetComponent<CTutorialDialogue>().Init(complate_event_object, tutorial_step_name, p_info);
-		return btn_go;
+		GameObject tutorial_go = (GameObject)Instantiate(TutorialObjectPref, new Vector3(-2000, 0, 0), Quaternion.identity);
+		tutorial_go.GetComponent<CTutorialDialogue>().Init(complate_event_object, tutorial_step_name, p_info);
+		return tutorial_go;
 	}
 
 	public GameObject OpenTutorialText(string text, string tutorial_step_name, GameObject complate_event_object, float delayTime = 0)
 	{
 		StartCoroutine("Delay", delayTime);
-		TutorialImagePref = Resources.Load("Stage/Prefabs/Common/TutorialText");
+		TutorialObjectPref = Resources.Load("Stage/Prefabs/Common/TutorialText");
 
-		GameObject btn_go = (GameObject)Instantiate(TutorialImagePref, new Vector3(-2000, 0, 0), Quaternion.identity);
-		btn_go.GetComponent<CTutorialText>().Init(complate_event_object, tutorial_step_name, text);
-		return btn_go;
+		GameObject tutorial_go = (GameObject)Instantiate(TutorialObjectPref, new Vector3(-2000, 0, 0), Quaternion.identity);
+		tutorial_go.GetComponent<CTutorialText>().Init(complate_event_object, tutorial_step_name, text);
+		return tutorial_go;
 	}
 
 	public GameObject OpenTutorialTooltip(string text, string tutorial_step_name, GameObject complate_event_object)
 	{
-		TutorialImagePref = Resources.Load("Stage/Prefabs/Common/TutorialTooltip");
-		GameObject btn_go = (GameObject)Instantiate(TutorialImagePref, Vector3.zero, Quaternion.identity);
-		btn_go.GetComponent<CTutorialTooltip>().Init(complate_event_object, tutorial_step_name, text);
-		return btn_go;
+		TutorialObjectPref = Resources.Load("Stage/Prefabs/Common/TutorialTooltip");
+		GameObject tutorial_go = (GameObject)Instantiate(TutorialObjectPref, Vector3.zero, Quaternion.identity);
+		tutorial_go.GetComponent<CTutorialTooltip>().Init(complate_event_object, tutorial_step_name, text);
+		return tutorial_go;
 	}
 }
