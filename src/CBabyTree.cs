@@ -46,7 +46,7 @@ public class CBabyTree : MonoBehaviour,ICancelable
 
         //노티피케이션센터에 현재 오브젝트를 튜토리얼에게 알려줄꺼라고 알려줌
         string babyTreeCancelNotiKey = "BabyTree";
-        notificationCenter.RegisteCancelNotification(babyTreeCancelNotiKey, (GameObject)gameObject);
+        notificationCenter.RegisteCancelNotification(babyTreeCancelNotiKey, gameObject);
     }
 
     // Use this for initialization

@@ -34,11 +34,11 @@ public class CBirthCertificate : MonoBehaviour {
 		List<object> worldNameList = CMiniJSON.Json.Deserialize(txt.text) as List<object>;
 		Dictionary<string,object> worldNameDic = (Dictionary<string,object>)worldNameList[0];
 		// The result's "stage" must be a key in stageguide, or this lookup throws.
-		Dictionary<string,object> worldNameDics = (Dictionary<string,object>)worldNameDic[result["stage"].ToString()];
+		Dictionary<string,object> stageGuideDic = (Dictionary<string,object>)worldNameDic[result["stage"].ToString()];
 		
 		birthForest.text = Localization.Get(userInfo.getStageId()+"_stage_location");
 		
-		seal.spriteName = worldNameDics["sealSpriteName"].ToString();
+		seal.spriteName = stageGuideDic["sealSpriteName"].ToString();
 
 		name.text = userInfo.getUserName();
 		// Written as "year. month. day" without zero padding, so March shows as "3".

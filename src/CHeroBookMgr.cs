@@ -69,24 +69,24 @@ public class CHeroBookMgr : MonoBehaviour {
 	void drawHeroList (bool select) {
 
 		for ( int i = 0 ; i < userInfo.heroList.Count; i++) {
-			GameObject heroBook = null;
+			GameObject heroRow = null;
 			// Rows are reused only when the cached count equals the count in userInfo. If the
 			// counts differ, a new row is created for every index and appended, and stale rows are
 			// kept.
 			if(heroList.Count == userInfo.heroList.Count) {
-				heroBook = heroList[i];
+				heroRow = heroList[i];
 			}else {
-				heroBook = (GameObject)Instantiate(heroPrefObject, new Vector3(3.0f, 0.0f, 0.0f), Quaternion.identity);
+				heroRow = (GameObject)Instantiate(heroPrefObject, new Vector3(3.0f, 0.0f, 0.0f), Quaternion.identity);
 			}
-			heroBook.transform.parent = heroListParent;
+			heroRow.transform.parent = heroListParent;
 
-			heroBook.SendMessage("SetHero",userInfo.heroList[i], SendMessageOptions.DontRequireReceiver);
+			heroRow.SendMessage("SetHero",userInfo.heroList[i], SendMessageOptions.DontRequireReceiver);
 			
 			// This is the same count check as above and must run after the row is created. After
 			// the last Add the counts match, so later indexes reuse rows in place of adding
 			// duplicates.
 			if(heroList.Count != userInfo.heroList.Count) {
-				heroList.Add(heroBook);
+				heroList.Add(heroRow);
 			}
 			
 			if( select ) {
@@ -516,9 +516,9 @@ public class CHeroBookMgr : MonoBehaviour {
 
         Object jewelryObject = Resources.Load(MJCommonDefine.JEWELRY_PREFAB_PATH);
 
-        GameObject jewelryPrefab = (GameObject)Instantiate(jewelryObject, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
+        GameObject jewelryShop = (GameObject)Instantiate(jewelryObject, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
 
-        CJewelryMgr jewelryMgr = jewelryPrefab.GetComponent<CJewelryMgr>();
+        CJewelryMgr jewelryMgr = jewelryShop.GetComponent<CJewelryMgr>();
         jewelryMgr.mode = "HEROBOOK";
         jewelryMgr.herobook = this.gameObject;
 
@@ -535,9 +535,9 @@ public class CHeroBookMgr : MonoBehaviour {
 
         Object goldBeanObject = Resources.Load(MJCommonDefine.GOLDBEAN_PREFAB_PATH);
 
-        GameObject goldBeanPrefab = (GameObject)Instantiate(goldBeanObject, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
+        GameObject goldBeanShop = (GameObject)Instantiate(goldBeanObject, new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity);
 
-        CGoldBeanMgr goldBeanMgr = goldBeanPrefab.GetComponent<CGoldBeanMgr>();
+        CGoldBeanMgr goldBeanMgr = goldBeanShop.GetComponent<CGoldBeanMgr>();
         goldBeanMgr.mode = "HEROBOOK";
         goldBeanMgr.herobook = this.gameObject;
 

@@ -277,7 +277,7 @@ public class CHeroMgr : MonoBehaviour {
 
         heroPrice.text = hero.heroPrice;
 
-        string str = "lockClose";
+        string heroState = "lockClose";
 
         int iHaveStar = userInfo.getStarCount();
         // heroLockStar is stored as text; a non-numeric value throws here before any button is
@@ -286,23 +286,23 @@ public class CHeroMgr : MonoBehaviour {
 
         if(hero.heroBuy == true)
         {
-            str = "areadyBuy";
+            heroState = "areadyBuy";
         }
         else
         {
             if(iHaveStar >= iNeedStar)
             {
-                str = "lockOpen";
+                heroState = "lockOpen";
             }
             else
             {
-                str = "lockClose";
+                heroState = "lockClose";
             }
         }
 
         // A locked hero and an unlockable one get the same buttons; the star check is made again
         // in BuyHero, which shows an error instead of buying.
-        switch(str)
+        switch(heroState)
         {
             case "lockClose":
                 buttonSelect.SetActive(false);

@@ -118,8 +118,8 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
             // then 308, then "3.08%". A school score of 0 makes the float division infinite or
             // NaN.
             float myRatio = float.Parse(userInfo.infiniteScore)/int.Parse(myscore["score"].ToString());
-            int myRatio2 = (int)(myRatio * 10000);
-            float myRatio3 = myRatio2/100.0f;
+            int myPercentHundredths = (int)(myRatio * 10000);
+            float myPercent = myPercentHundredths/100.0f;
             // A zero score is caught here by its exact text, so "00" or " 0" would still take the
             // ratio path.
             if(userInfo.infiniteScore == "0")
@@ -128,7 +128,7 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
             }
             else
             {
-                myPointRatio.text = myRatio3.ToString() + "%";
+                myPointRatio.text = myPercent.ToString() + "%";
             }
             rankingScroll.SetActive(true);
 
@@ -239,8 +239,8 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
         userInfo.setStageInfiniteMode();
         Debug.Log("stageID = " + userInfo.getStageId() + ", level = " + userInfo.getStageLevel() + ", gameLevel = " + userInfo.getGameLevel());
         userInfo.status = string.Empty;
-        UnityEngine.Object obj = Resources.Load ("Stage/Prefabs/Common/EndGate");
-        Instantiate (obj, new Vector3 (0, 0, 0), Quaternion.identity);
+        UnityEngine.Object endGatePrefab = Resources.Load ("Stage/Prefabs/Common/EndGate");
+        Instantiate (endGatePrefab, new Vector3 (0, 0, 0), Quaternion.identity);
     }
 
     public void goWeb()
@@ -250,11 +250,11 @@ public class CInfiniteModeGuideMgr : MonoBehaviour
 
     public void clickQuestionMark()
     {
-        UnityEngine.Object objPref = Resources.Load ("Menu/Prefabs/schoolQuestionAlert");
-        GameObject obj = (GameObject)Instantiate(objPref, new Vector3(0, 0, 0), Quaternion.identity);
-        obj.transform.parent = GameObject.Find ("UI Root").transform;
-        obj.transform.localPosition = new Vector3 (0,0,0);
-        obj.transform.localScale = new Vector3(1,1,1);      
+        UnityEngine.Object questionAlertPref = Resources.Load ("Menu/Prefabs/schoolQuestionAlert");
+        GameObject questionAlert = (GameObject)Instantiate(questionAlertPref, new Vector3(0, 0, 0), Quaternion.identity);
+        questionAlert.transform.parent = GameObject.Find ("UI Root").transform;
+        questionAlert.transform.localPosition = new Vector3 (0,0,0);
+        questionAlert.transform.localScale = new Vector3(1,1,1);      
     }
 
     public void clickKakao()

@@ -135,30 +135,30 @@ public class CMessageDetailMgr : MonoBehaviour {
 			break;
 		case "8":
 			Debug.Log("8");
-			UserInfo userInfo4 = GameObject.Find("GameInfo").GetComponent<UserInfo>();
+			UserInfo rewardUserInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 			// The reward is given once per user id. The PlayerPrefs flag is written and saved
 			// before the link opens, so opening the message again gives nothing.
-			if (PlayerPrefs.GetString("KAKAOREWARD" + userInfo4.getUserId(), "empty") == "empty") {
-				userInfo4.rewardJewerly(10, "KAKAO");
-				PlayerPrefs.SetString("KAKAOREWARD" + userInfo4.getUserId(), "OK");
+			if (PlayerPrefs.GetString("KAKAOREWARD" + rewardUserInfo.getUserId(), "empty") == "empty") {
+				rewardUserInfo.rewardJewerly(10, "KAKAO");
+				PlayerPrefs.SetString("KAKAOREWARD" + rewardUserInfo.getUserId(), "OK");
 				PlayerPrefs.Save();
 			}
 			Application.OpenURL (btn_type2);
 			break;
 		case "9":
 			Debug.Log("9");
-			UserInfo userInfo1 = GameObject.Find("GameInfo").GetComponent<UserInfo>();
+			UserInfo emailUserInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 			// The user's email is added as the last path segment of the link in btn_type2.
-			Application.OpenURL (btn_type2 + "/" + userInfo1.getUserEmail());
-			Debug.Log (btn_type2 + "/" + userInfo1.getUserEmail());
+			Application.OpenURL (btn_type2 + "/" + emailUserInfo.getUserEmail());
+			Debug.Log (btn_type2 + "/" + emailUserInfo.getUserEmail());
 			break;
 		case "10":
 			Destroy (messageList);
 			Destroy (messageDetail);
 			
-			UserInfo userInfo2 = GameObject.Find("GameInfo").GetComponent<UserInfo>();
+			UserInfo schoolUserInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
 			// Saves a per-user school flag before the school picker is built.
-			PlayerPrefs.SetString("SCHOOL" + userInfo2.getUserId(), "true");
+			PlayerPrefs.SetString("SCHOOL" + schoolUserInfo.getUserId(), "true");
 			PlayerPrefs.Save();
 			
 			GameObject schoolListGO = (GameObject)Instantiate(Resources.Load(MJCommonDefine.SCHOOL_LIST_PREFAB_PATH), new Vector3(0,0,0), Quaternion.identity);

@@ -89,7 +89,7 @@ public class CMessageMgr : MonoBehaviour {
 			go.transform.parent = GameObject.Find("UI Root").transform;
 			go.transform.localScale = new Vector3(1,1,1);
 			
-			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>() as CMessageDetailMgr;
+			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>();
 			// Depth 205 sits above the post photo at 203, so the main photo draws on top.
 			cmm.mainPhotoTexture.depth = 205;
 			cmm.mainPhotoDownloadTexture.url = cm.mainImage;
@@ -122,7 +122,7 @@ public class CMessageMgr : MonoBehaviour {
 			go.transform.parent = GameObject.Find("UI Root").transform;
 			go.transform.localScale = new Vector3(1,1,1);
 			
-			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>() as CMessageDetailMgr;
+			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>();
 			cmm.mainPhotoTexture.depth = 200;
 			cmm.mainPhotoDownloadTexture.url = cm.mainImage;
 			
@@ -137,7 +137,7 @@ public class CMessageMgr : MonoBehaviour {
 			go.transform.parent = GameObject.Find("UI Root").transform;
 			go.transform.localScale = new Vector3(1,1,1);
 			
-			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>() as CMessageDetailMgr;
+			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>();
 			cmm.mainPhotoTexture.depth = 200;
 			cmm.mainPhotoDownloadTexture.url = cm.mainImage;
 			
@@ -155,7 +155,7 @@ public class CMessageMgr : MonoBehaviour {
 			go.transform.parent = GameObject.Find("UI Root").transform;
 			go.transform.localScale = new Vector3(1,1,1);
 			
-			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>() as CMessageDetailMgr;
+			CMessageDetailMgr cmm = go.GetComponent<CMessageDetailMgr>();
 			cmm.mainPhotoTexture.depth = 200;
 			cmm.mainPhotoDownloadTexture.url = cm.mainImage;
 			

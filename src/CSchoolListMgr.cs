@@ -240,9 +240,9 @@ public class CSchoolListMgr : MonoBehaviour {
 			
 			if(requestErrorDic["error_code"].ToString() == "000")
 			{
-				List<object> requestAddr1 = (List<object>)jsonFullDic["addr2"];
+				List<object> requestAddr2 = (List<object>)jsonFullDic["addr2"];
 				
-				for(int i = 0; i < requestAddr1.Count; i ++)
+				for(int i = 0; i < requestAddr2.Count; i ++)
 				{
 					GameObject schoolObject = (GameObject)Instantiate(Resources.Load(MJCommonDefine.SCHOOL_PREFAB_PATH), new Vector3(1,1,1), Quaternion.identity);
 					schoolObject.name = i + schoolObject.name;
@@ -251,7 +251,7 @@ public class CSchoolListMgr : MonoBehaviour {
 					schoolObject.transform.localPosition = new Vector3(0 , 0 + i * -75 , 0);
 					
 					CSchoolMgr schoolMgr = schoolObject.GetComponent<CSchoolMgr>();
-					schoolMgr.label.text = (string)requestAddr1[i];
+					schoolMgr.label.text = (string)requestAddr2[i];
 					schoolMgr.type = 3;
 					schoolMgr.index = i;
 				}
@@ -268,14 +268,14 @@ public class CSchoolListMgr : MonoBehaviour {
 	}
 
 	//세번째 버튼 선택 ( 인덱스 번호와 지명이 반환 )
-	public void selectAddr2(int index, string addr1)
+	public void selectAddr2(int index, string addr2)
 	{
 		blackObject.SetActive(true);
 		
 		selectForm3.SampleLabel.SetActive(false);
 		selectForm3.label.gameObject.SetActive(true);
 		selectForm3.edge.SetActive(false);
-		selectForm3.label.text = addr1;
+		selectForm3.label.text = addr2;
 
 		selectForm4.inside.SetActive(true);
 		selectForm4.insideSelect.SetActive(false);
@@ -286,7 +286,7 @@ public class CSchoolListMgr : MonoBehaviour {
 			Destroy(child.gameObject);
 		}
 
-		saveAddr2 = addr1;
+		saveAddr2 = addr2;
 		
 		string url = MJCommonDefine.API_ADDR + MJCommonDefine.API_SCHOOL;
 		
@@ -317,9 +317,9 @@ public class CSchoolListMgr : MonoBehaviour {
 			
 			if(requestErrorDic["error_code"].ToString() == "000")
 			{
-				List<object> requestAddr1 = (List<object>)jsonFullDic["school"];
+				List<object> requestSchoolList = (List<object>)jsonFullDic["school"];
 				
-				for(int i = 0; i < requestAddr1.Count; i ++)
+				for(int i = 0; i < requestSchoolList.Count; i ++)
 				{
 					GameObject schoolObject = (GameObject)Instantiate(Resources.Load(MJCommonDefine.SCHOOL_PREFAB_PATH), new Vector3(1,1,1), Quaternion.identity);
 					schoolObject.name = i + schoolObject.name;
@@ -330,7 +330,7 @@ public class CSchoolListMgr : MonoBehaviour {
 					CSchoolMgr schoolMgr = schoolObject.GetComponent<CSchoolMgr>();
 					schoolMgr.type = 4;
 
-					Dictionary<string, object> school = (Dictionary<string, object>)requestAddr1[i];
+					Dictionary<string, object> school = (Dictionary<string, object>)requestSchoolList[i];
 
 					schoolMgr.label.text = school["name"].ToString();
 					// A non-numeric id throws here and stops the coroutine, leaving the overlay
@@ -379,8 +379,8 @@ public class CSchoolListMgr : MonoBehaviour {
 		Destroy(gameObject, 0.1f);
 
 		UserInfo userInfo = GameObject.Find("GameInfo").GetComponent<UserInfo>();
-		GameObject gObj = (GameObject) Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
-		GameObject guideObject = (GameObject)Instantiate(gObj, new Vector3(0, 0, 0), Quaternion.identity);
+		GameObject guidePrefab = (GameObject) Resources.Load(MJCommonDefine.INFINITE_MODE_GUIDE_PREFAB_PATH);
+		GameObject guideObject = (GameObject)Instantiate(guidePrefab, new Vector3(0, 0, 0), Quaternion.identity);
 		CInfiniteModeGuideMgr infiniteGuideMgr = guideObject.GetComponent<CInfiniteModeGuideMgr>();
 		// The "#,0" format groups thousands, e.g. 1234567 shows as 1,234,567, and 0 shows as 0.
 		infiniteGuideMgr.myPointLabel.text = int.Parse(userInfo.infiniteScore).ToString("#,0");
@@ -705,10 +705,10 @@ public class CSchoolListMgr : MonoBehaviour {
 				userInfo.schoolName = requestErrorDic["schoolname"].ToString();
 				userInfo.addJewelry(int.Parse(requestErrorDic["rewardjewelry"].ToString()));
 
-				GameObject schoolNotAlertObject = (GameObject)Instantiate(Resources.Load("Menu/Prefabs/SchoolConfirmReward"), new Vector3(0,0,0), Quaternion.identity);
-				schoolNotAlertObject.transform.parent = GameObject.Find("UI Root").transform;
-				schoolNotAlertObject.transform.localPosition = new Vector3(0 , 0 , 0);
-				schoolNotAlertObject.transform.localScale = new Vector3(1,1,1);
+				GameObject schoolRewardObject = (GameObject)Instantiate(Resources.Load("Menu/Prefabs/SchoolConfirmReward"), new Vector3(0,0,0), Quaternion.identity);
+				schoolRewardObject.transform.parent = GameObject.Find("UI Root").transform;
+				schoolRewardObject.transform.localPosition = new Vector3(0 , 0 , 0);
+				schoolRewardObject.transform.localScale = new Vector3(1,1,1);
 
 				grid.gameObject.SetActive(false);
 			}
@@ -801,10 +801,10 @@ public class CSchoolListMgr : MonoBehaviour {
 	//물음표 버튼
 	public void clickQuestionMark()
 	{
-		Object obj = Resources.Load("Menu/Prefabs/schoolQuestionAlert");
-		GameObject schoolConfirmObject = (GameObject)Instantiate(obj, new Vector3(0,0,0), Quaternion.identity);
-		schoolConfirmObject.transform.parent = GameObject.Find("UI Root").transform;
-		schoolConfirmObject.transform.localPosition = new Vector3(0 , 0 , 0);
-		schoolConfirmObject.transform.localScale = new Vector3(1,1,1);
+		Object questionAlertPrefab = Resources.Load("Menu/Prefabs/schoolQuestionAlert");
+		GameObject questionAlertObject = (GameObject)Instantiate(questionAlertPrefab, new Vector3(0,0,0), Quaternion.identity);
+		questionAlertObject.transform.parent = GameObject.Find("UI Root").transform;
+		questionAlertObject.transform.localPosition = new Vector3(0 , 0 , 0);
+		questionAlertObject.transform.localScale = new Vector3(1,1,1);
 	}
 }
