@@ -111,7 +111,7 @@ public class CGateAnimation : MonoBehaviour {
 				int schoolranking = int.Parse(requestResultDic["schoolranking"].ToString());
 				schoolranking++;
 				
-				int rewardCount = int.Parse(stageInfo.scoreCount.ToString());
+				int rewardCount = stageInfo.scoreCount;
 				// The reward is one seed per 10 points, rounded down: 1234 points give 123.
 				rewardCount = rewardCount / 10;
 				

@@ -29,7 +29,7 @@ public class CStageInfoLabel : MonoBehaviour {
 		// GameObject.Find cannot see inactive objects, so this switch works only once.
 		if (stageInfo.isInfinityMode)
 		{
-			GameObject.Find("JewelLabel").gameObject.SetActive(false);
+			GameObject.Find("JewelLabel").SetActive(false);
 			GameObject.Find("jewerly").SetActive(false);
 			lblJewelOrScore = GameObject.Find("ScoreLabel").GetComponent<UILabel>();
 		}
